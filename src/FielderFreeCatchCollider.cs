@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections;
+
+public class FielderFreeCatchCollider : MonoBehaviour
+{
+    private Fielder fielder;
+    // Start is called before the first frame update
+    void Start()
+    {
+        fielder = GetComponentInParent<Fielder>();
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Ball"))
+        {
+            fielder.FreeRunCatch();
+            fielder.Invoke("BallAttachToHand", 0.5f);
+            GameManager.instance.IsRunPanelActive = false;
+            other.GetComponent<Ball>().Drag = 2f;
+            Vector3 pos = other.transform.position;
+            pos.x = transform.position.x;
+            pos.z = transform.position.z;
+            other.transform.position = pos;
+            fielder.RemoveActionColliders();
+            Bowler.instance.DisableTrail();
+            FindObjectOfType<CameraSmoothLookAt>().enabled = true;
+            FindObjectOfType<CameraSmoothLookAt>().target = other.transform;
+            StartCoroutine(EnableSmoothFollow());
+        }
+    }
+
+    IEnumerator EnableSmoothFollow()
+    {
+        yield return new WaitForSeconds(3);
+        CameraManager.instance.cameras[1].GetComponent<SmoothFollow>().enabled = true;
+        FindObjectOfType<CameraSmoothLookAt>().enabled = false;
+    }
+    public void DisableCollider()
+    {
+        CancelInvoke();
+        GetComponent<BoxCollider>().enabled = false;
+        Invoke("ResetCollider", 8);
+    }
+    public void ResetCollider()
+    {
+        GetComponent<BoxCollider>().enabled = true;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OverDonePanel : MonoBehaviour
+{
+    private void DisableOverDonePanel()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SetTrigger : MonoBehaviour {
+
+		public Animator mainAnim;
+
+		public void Trigger ()
+		{
+				RotateCoin.instance.StatPanel.SetActive (false);
+		
+				mainAnim.gameObject.SetActive (true);
+				mainAnim.enabled = true;
+
+				transform.DoAnimate (new Vector3 (transform.position.x, transform.position.y + 1.9f, transform.position.z), 1f);
+		}
+
+		public void Stop(){
+				if (MatchTypeSelection.instance.matchType == MatchType.SinglePlayer || MatchTypeSelection.instance.matchType == MatchType.Tournament) {
+						print ("stopp");
+						RotateCoin.instance.ShowHeadPanel ();
+				} else if (MatchTypeSelection.instance.matchType == MatchType.MultiPlayer) {
+						Invoke ("MultiPlayerSelected", 3f);
+				}
+		}
+}
