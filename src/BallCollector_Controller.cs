@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BallCollector_Controller : MonoBehaviour
 {
-    public VJHandler joyStick;
+    public BatJoystickHandler joyStick;
     Transform selectedSpotTransform;
 
     void Update()

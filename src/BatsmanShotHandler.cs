@@ -126,7 +126,7 @@ public class BatsmanShotHandler : MonoBehaviour
 
             float duration = UnityEngine.Random.Range(6f, 12f);
 
-            if (selectedShottype == ShotType.None)
+            if (selectedShottype == ShotType.Nothing)
             {
                 return;
             }
@@ -418,8 +418,8 @@ public class BatsmanShotHandler : MonoBehaviour
                         f.GetComponentInChildren<FielderCatchandThrowCollider>().DisableCollider();
                     else
                         f.GetComponentInChildren<FielderCatchCollider>().DisableCollider();
-                    if (f.GetComponentInChildren<FielderCatchSlideCollider>())
-                        f.GetComponentInChildren<FielderCatchSlideCollider>().DisableCollider();
+                    if (f.GetComponentInChildren<FielderSlideForwardCollider>())
+                        f.GetComponentInChildren<FielderSlideForwardCollider>().DisableCollider();
                     if (f.GetComponentInChildren<BigRunningCollider>())
                         f.GetComponentInChildren<BigRunningCollider>().DisableCollider();
                     if (f.GetComponentInChildren<FielderFreeCatchCollider>())
@@ -681,7 +681,7 @@ public class BatsmanShotHandler : MonoBehaviour
 
     void SendShot(object[] obj)
     {
-        GetComponent<PhotonView>().RPC("SyncShot", PhotonTargets.OthersBuffered, obj);
+        GetComponent<PhotonView>().RPC("SyncShot", PhotonTargets.OthersBuffered, (object)obj);
         PhotonNetwork.SendOutgoingCommands();
     }
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Photon;
 using System;
-using LitJson;
 
 public class BowlerThrowMovement : Photon.MonoBehaviour
 {

@@ -11,8 +11,8 @@ public class CheckSelectedPlayers : MonoBehaviour {
 
 	public static CheckSelectedPlayers instance = null;
 
-	public static string SelectedPlayer1Name;
-	public static string SelectedPlayer2Name;
+	public static string SelectedPlayer1Name = string.Empty;
+	public static string SelectedPlayer2Name = string.Empty;
 	public static string BowlerName;
 	private static bool trBool;
 

@@ -310,9 +310,9 @@ public class Fielder : MonoBehaviour
                 {
                     GetComponentInChildren<FielderCatchandThrowCollider>().DisableCollider();
                 }
-                if (fielder.GetComponentInChildren<FielderCatchSlideCollider>())
+                if (fielder.GetComponentInChildren<FielderSlideForwardCollider>())
                 {
-                    fielder.GetComponentInChildren<FielderCatchSlideCollider>().DisableCollider();
+                    fielder.GetComponentInChildren<FielderSlideForwardCollider>().DisableCollider();
                 }
 
                 if (fielder.GetComponentInChildren<BigRunningCollider>())
@@ -353,9 +353,9 @@ public class Fielder : MonoBehaviour
             {
                 GetComponentInChildren<FielderFreeCatchCollider>().DisableCollider();
             }
-            if (fielder.GetComponentInChildren<FielderCatchSlideCollider>())
+            if (fielder.GetComponentInChildren<FielderSlideForwardCollider>())
             {
-                fielder.GetComponentInChildren<FielderCatchSlideCollider>().DisableCollider();
+                fielder.GetComponentInChildren<FielderSlideForwardCollider>().DisableCollider();
             }
         }
     }

@@ -58,9 +58,9 @@ public class FielderPickUpCollider : MonoBehaviour
                 fielder.StopRunningAnimation();
                      fielder.GetComponentInChildren<FielderRunningCollider>().DisableCollider();
                 fielder.GetComponentInChildren<FielderCatchCollider>().DisableCollider();
-                if (fielder.GetComponentInChildren<FielderCatchSlideCollider>())
+                if (fielder.GetComponentInChildren<FielderSlideForwardCollider>())
                 {
-                    fielder.GetComponentInChildren<FielderCatchSlideCollider>().DisableCollider();
+                    fielder.GetComponentInChildren<FielderSlideForwardCollider>().DisableCollider();
                 }
                 if (fielder.GetComponentInChildren<BigRunningCollider>())
                 {

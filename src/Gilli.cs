@@ -61,6 +61,11 @@ public class Gilli : MonoBehaviour
         gameObject.GetComponent<BoxCollider>().enabled = false;
         Invoke("ResetCollider", 2f);
     }
+
+    public void ResetCollider()
+    {
+        gameObject.GetComponent<BoxCollider>().enabled = true;
+    }
     #region PositioningProcess
     private void ResetPosition()
     {

@@ -4,9 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
-using UnityEngine.Networking;
 using System;
-using LitJson;
 using System.Text;
 using UnityEngine.Events;
 

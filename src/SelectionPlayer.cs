@@ -37,7 +37,7 @@ public class SelectionPlayer : MonoBehaviour
 
 				if (!isPanelOn) {
 						if (tossWinTeam == TossWinTeam.Player) {
-								if (type == ChooseType.Bowling) {
+								if (type == ChooseType.Bowl) {
 										isPanelOn = true;
 								} else {
 										DisplayPlayerList ();
@@ -45,7 +45,7 @@ public class SelectionPlayer : MonoBehaviour
 										isPanelOn = true;
 								}
 						} else {
-								if (type == ChooseType.Bowling) {
+								if (type == ChooseType.Bowl) {
 										DisplayPlayerList ();
 										
 										bowlerSelection.SetActive (true);

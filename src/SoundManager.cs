@@ -54,7 +54,7 @@ public class SoundManager : MonoBehaviour
                 matchStatusSounds[1].Play();
             }
         }
-        else if (MatchTypeSelection.instance.matchType == MatchType.Exhibition)
+        else if (MatchTypeSelection.instance.matchType == MatchType.SinglePlayer)
         {
             if (GameManager.instance.called)
             {

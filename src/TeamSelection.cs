@@ -329,7 +329,7 @@ public class TeamSelection : MonoBehaviour
         clientCloth = (int)obj[1];
         if (!PhotonNetwork.isMasterClient)
         {
-            GetComponent<PhotonView>().RPC("getClientReadyStates", PhotonTargets.OthersBuffered, obj);
+            GetComponent<PhotonView>().RPC("getClientReadyStates", PhotonTargets.OthersBuffered, (object)obj);
         }
     }
     [PunRPC]
@@ -340,7 +340,7 @@ public class TeamSelection : MonoBehaviour
         oversSelected = (int)obj[2];
         if (PhotonNetwork.isMasterClient)
         {
-            GetComponent<PhotonView>().RPC("getServerReadyState", PhotonTargets.OthersBuffered, obj);
+            GetComponent<PhotonView>().RPC("getServerReadyState", PhotonTargets.OthersBuffered, (object)obj);
         }
     }
 

@@ -194,27 +194,27 @@ public class WicketKeeperTrigger : MonoBehaviour
 
             // Full LEFT
 
-            if (slicePos == SlicePosition.Full && index == DirectionIndex.FullLeft)
+            if (slicePos == SlicePosition.FullLeft && index == DirectionIndex.FullLeft)
             {
                 WicketKeeperAnim.instance.PlayAnimation("RightCatch");
             }
 
-            else if (slicePos == SlicePosition.Full && index == DirectionIndex.FullRight)
+            else if (slicePos == SlicePosition.FullLeft && index == DirectionIndex.FullRight)
             {
                 WicketKeeperAnim.instance.PlayAnimation("RightCatch");
             }
 
-            else if (slicePos == SlicePosition.Full && index == DirectionIndex.Left)
+            else if (slicePos == SlicePosition.FullLeft && index == DirectionIndex.Left)
             {
                 WicketKeeperAnim.instance.PlayAnimation("RightCatch");
             }
 
-            else if (slicePos == SlicePosition.Full && index == DirectionIndex.Right)
+            else if (slicePos == SlicePosition.FullLeft && index == DirectionIndex.Right)
             {
                 WicketKeeperAnim.instance.PlayAnimation("RightCatch");
             }
 
-            else if (slicePos == SlicePosition.Full && index == DirectionIndex.Straight)
+            else if (slicePos == SlicePosition.FullLeft && index == DirectionIndex.Straight)
             {
                 WicketKeeperAnim.instance.PlayAnimation("RightCatch");
             }
