@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks the batsman on strike.
+public class ActiveBatsman : MonoBehaviour
+{
+}

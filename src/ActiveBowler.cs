@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks the bowler in play.
+public class ActiveBowler : MonoBehaviour
+{
+}

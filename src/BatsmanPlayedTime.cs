@@ -1,0 +1,6 @@
+public enum BatsmanPlayedTime
+{
+    Perfect,
+    Early,
+    Late
+}

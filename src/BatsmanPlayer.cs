@@ -1,0 +1,5 @@
+public enum BatsmanPlayer
+{
+    Player1,
+    Player2
+}

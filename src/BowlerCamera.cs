@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks the camera that follows the bowler.
+public class BowlerCamera : MonoBehaviour
+{
+}

@@ -1,0 +1,5 @@
+public enum BowlerType
+{
+    FastBowler,
+    SpinBowler
+}

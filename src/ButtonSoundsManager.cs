@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonSoundsManager : MonoBehaviour
+{
+    public AudioSource[] buttonSounds;
+
+    public void PlayButtonSound(int index)
+    {
+        buttonSounds[index].Play();
+    }
+}

@@ -1,0 +1,6 @@
+// Indexes of CameraManager.cameras.
+public enum Cameras
+{
+    MainCamera = 0,
+    BatsmanCamera = 1
+}

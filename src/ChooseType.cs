@@ -1,0 +1,5 @@
+public enum ChooseType
+{
+    Bat = 0,
+    Bowl = 1
+}

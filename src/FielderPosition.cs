@@ -1,0 +1,12 @@
+public enum FielderPosition
+{
+    Helicopter,
+    PullShot,
+    DilScoope,
+    SquareCut,
+    OffDrive,
+    LegSleep,
+    MidWicket,
+    InCover,
+    StraightDrive
+}

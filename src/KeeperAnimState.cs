@@ -1,0 +1,8 @@
+public enum KeeperAnimState
+{
+    None,
+    GroundPick,
+    JumpUp,
+    JumpLeft,
+    JumpRight
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NetworkPlayer : MonoBehaviour
+{
+    // behaviour: issue 5
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// The overs of the innings, shown on the scoreboard as overs.balls.
+public class OverManager : MonoBehaviour
+{
+    public static OverManager instance;
+
+    // balls bowled since the last run: six of them make a maiden over
+    public static int temp;
+
+    public Text overText;
+
+    public int overs;
+    public int balls;
+    public int maidens;
+    public bool isHattrick;
+
+    // the last ball done ended an over
+    public bool isOverChanged;
+
+    int lastWicketBall = -2;
+    int wicketsInRow;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public void OverWrapped(bool counted)
+    {
+        isOverChanged = false;
+        if (counted)
+        {
+            balls++;
+            temp++;
+            if (balls == 6)
+            {
+                overs++;
+                balls = 0;
+                isOverChanged = true;
+                if (temp >= 6)
+                {
+                    maidens++;
+                    print("Maiden over");
+                }
+            }
+        }
+        overText.text = overs + "." + balls;
+    }
+
+    public void CheckHattrick()
+    {
+        int ball = overs * 6 + balls;
+        wicketsInRow = ball == lastWicketBall + 1 ? wicketsInRow + 1 : 1;
+        lastWicketBall = ball;
+        if (wicketsInRow == 3)
+        {
+            isHattrick = true;
+            print("Hat-trick");
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public enum ShotSelection
+{
+    Grounded,
+    Loft
+}

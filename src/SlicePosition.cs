@@ -1,0 +1,12 @@
+public enum SlicePosition
+{
+    ShortLeft,
+    ShortMiddle,
+    ShortRight,
+    GoodLeft,
+    GoodMiddle,
+    GoodRight,
+    FullLeft,
+    FullMiddle,
+    FullRight
+}

@@ -1,0 +1,9 @@
+public enum SliderPower
+{
+    Slow,
+    BelowMedium,
+    Medium,
+    AboveMedium,
+    Fast,
+    BelowFast
+}

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SquadSelection : MonoBehaviour
+{
+	public static SquadSelection instance;
+
+	public Text player1Name;
+	public Text player2Name;
+	public Text bowlerName;
+
+	public GameObject playerToggle;		// a row of the list: a Toggle showing the player's name in its child Text
+	public Transform playerList;		// the rows' parent (with the ToggleGroup)
+
+	public List<Players> players = new List<Players>();
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	// the squad that Register.FetchPlayerList fetched: one row per player
+	public void ShowPlayers()
+	{
+		for (int i = 0; i < players.Count; i++)
+		{
+			GameObject row = Instantiate(playerToggle);
+			Toggle toggle = row.GetComponent<Toggle>();
+			row.GetComponentInChildren<Text>().text = players[i].Name;
+			toggle.onValueChanged.AddListener(isOn => PickPlayer(toggle));
+			row.transform.SetParent(playerList);
+		}
+	}
+
+	// a row's toggle changed: a picked name goes to the first free batsman and is the bowler; an unpicked one leaves
+	public void PickPlayer(Toggle row)
+	{
+		string name = row.GetComponentInChildren<Text>().text;
+		if (row.isOn)
+		{
+			if (player1Name.text == string.Empty)
+				player1Name.text = name;
+			else if (player2Name.text == string.Empty)
+				player2Name.text = name;
+			bowlerName.text = name;
+		}
+		else
+		{
+			if (player1Name.text == name)
+				player1Name.text = string.Empty;
+			else if (player2Name.text == name)
+				player2Name.text = string.Empty;
+			if (bowlerName.text == name)
+				bowlerName.text = string.Empty;
+		}
+	}
+}

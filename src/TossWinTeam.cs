@@ -1,0 +1,5 @@
+public enum TossWinTeam
+{
+    Player,
+    AI
+}

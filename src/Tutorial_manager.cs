@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Tutorial_manager : MonoBehaviour
+{
+    // behaviour: issue 5
+}

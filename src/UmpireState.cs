@@ -1,0 +1,11 @@
+public enum UmpireState
+{
+    Four,
+    Six,
+    NoBall,
+    WideBall,
+    ThirdUmpire,
+    DeadBall,
+    Out,
+    LegBy
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The score server's jobs (5, 7, 11) and Register's server side, against the ScoreServer on a free loopback port.
+public class ServerTests : IDisposable
+{
+    readonly string data = Path.Combine(Path.GetTempPath(), "scoreserver-test-" + Guid.NewGuid() + ".txt");
+    readonly ScoreServer server;
+
+    public ServerTests()
+    {
+        Host.Reset();
+        server = ScoreServer.Start(0, data);
+        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", server.BaseUrl);
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", null);
+        File.Delete(data);
+    }
+
+    static T Make<T>(GameObject parent = null) where T : Component
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        if (parent != null) go.transform.SetParent(parent.transform);
+        return go.AddComponent<T>();
+    }
+
+    static string TextOf(GameObject field) => field.GetComponent<Text>().text;
+
+    void PostUser(string user, int runs, int matches) =>
+        new HttpClient().PostAsync(server.BaseUrl + "/cricket/crickettest/UpdateUserInfo.php", new FormUrlEncodedContent(new[] {
+            KeyValuePair.Create("usernamePost", user), KeyValuePair.Create("TotalRuns", runs.ToString()),
+            KeyValuePair.Create("Matches", matches.ToString()) })).Result.EnsureSuccessStatusCode();
+
+    [Fact]
+    public void Job5_SquadManagerShowsBothSquads()
+    {
+        PlayerPrefs.SetInt("Team", (int)SelectedTeam.Blue);
+        PlayerPrefs.SetInt("OppTeam", (int)SelectedTeam.Green);
+        GameObject row = Host.Prefab("PlayerRow");
+        PlayerScript ps = row.AddComponent<PlayerScript>();
+        ps.playerNumber = Make<Text>(row).gameObject;
+        ps.playerName = Make<Text>(row).gameObject;
+        ps.playerStyle = Make<Text>(row).gameObject;
+        ps.playerType = Make<Image>(row).gameObject;
+        ps.bat = new Sprite();
+        SquadManager sm = Make<SquadManager>();
+        (sm.playerPrefab, sm.playerPrefab2) = (row, row);
+        (sm.playerParent, sm.playerParent2) = (new GameObject("Team1").transform, new GameObject("Team2").transform);
+        (sm.txt, sm.txt2, sm.img, sm.img2) = (Make<Text>(), Make<Text>(), Make<Image>(), Make<Image>());
+        sm.spr = new Sprite[5];
+
+        Assert.True(Host.RunUntil(() => sm.playerParent2.childCount > 0));
+
+        Assert.Equal(("India", "Pakistan"), (sm.txt.text, sm.txt2.text));
+        Assert.Equal((11, 11), (sm.playerParent.childCount, sm.playerParent2.childCount));
+        PlayerScript first = sm.playerParent.GetChild(0).GetComponent<PlayerScript>();
+        Assert.Equal(("18", "Virat Kohli", "RHB"), (TextOf(first.playerNumber), TextOf(first.playerName), TextOf(first.playerStyle)));
+        Assert.Same(ps.bat, first.playerType.GetComponent<Image>().sprite);
+        Assert.Equal("Babar Azam", TextOf(sm.playerParent2.GetChild(0).GetComponent<PlayerScript>().playerName));
+    }
+
+    [Fact]
+    public void Job7_LeaderBoardRanksUsersWithAverage()
+    {
+        PostUser("bob", 50, 0);
+        PostUser("amy", 120, 4);
+        PlayerPrefs.SetString("Username", "bob");
+        GameObject holder = Host.Prefab("LbRow");
+        LeaderBoardScript ls = holder.AddComponent<LeaderBoardScript>();
+        ls.Rank = Make<Text>(holder).gameObject; ls.userName = Make<Text>(holder).gameObject; ls.runs = Make<Text>(holder).gameObject;
+        ls.wickets = Make<Text>(holder).gameObject; ls.fours = Make<Text>(holder).gameObject; ls.sixes = Make<Text>(holder).gameObject;
+        ls.matches = Make<Text>(holder).gameObject;
+        LeaderBoardManager lm = Make<LeaderBoardManager>();
+        (lm.lbValHolder, lm.lbParent) = (holder, new GameObject("Board").transform);
+        Text user = Make<Text>();
+        typeof(LeaderBoardManager).GetField("usrText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(lm, user);
+
+        Assert.True(Host.RunUntil(() => lm.lbParent.childCount == 2));
+
+        string[] Row(int i) { LeaderBoardScript r = lm.lbParent.GetChild(i).GetComponent<LeaderBoardScript>();
+            return new[] { r.Rank, r.userName, r.runs, r.matches }.Select(TextOf).ToArray(); }
+        Assert.Equal(new[] { "1", "amy", "120", "30.00" }, Row(0));
+        Assert.Equal(new[] { "2", "bob", "50", "0" }, Row(1));
+        Assert.Equal("bob", user.text);
+    }
+
+    [Fact]
+    public void Job11_DataInserterSpaceInsertsAndDataloaderLists()
+    {
+        DataInserter di = Make<DataInserter>();
+        (di.pname, di.pstyle) = ("Joe Root", "RHB/ROB");
+        Input.SetKey(KeyCode.Space, true);
+        Host.Frame();
+        Input.SetKey(KeyCode.Space, false);
+        Host.Frame();
+
+        Dataloader dl = Make<Dataloader>();
+        Assert.True(Host.RunUntil(() => dl.playersarr != null));
+
+        Assert.Equal(new[] { "No:1|Name:Joe Root|Style:RHB/ROB", "" }, dl.playersarr);
+    }
+
+    [Fact]
+    public void Register_UpdateThenLoadRoundTripsStats()
+    {
+        Register reg = Make<Register>();
+        PlayerPrefs.SetString("Username", "amy");
+        PlayerPrefs.SetInt("TotalRuns", 321);
+        PlayerPrefs.SetInt("WonMatches", 2);
+        PlayerPrefs.SetInt("Coin", 900);
+        reg.UpdatePlayerInfo();
+        Host.Run(0.1f);
+        reg.ZeroLogoutHandler();
+        Assert.False(PlayerPrefs.HasKey("TotalRuns") || PlayerPrefs.HasKey("Username"));
+
+        PlayerPrefs.SetString("Username", "amy");
+        reg.LoadPlayerInfo();
+        Assert.True(Host.RunUntil(() => PlayerPrefs.HasKey("TotalRuns")));
+
+        Assert.Equal((321, 2, 900, 0), (PlayerPrefs.GetInt("TotalRuns"), PlayerPrefs.GetInt("WonMatches"), PlayerPrefs.GetInt("Coin"), PlayerPrefs.GetInt("Matches")));
+    }
+
+    [Fact]
+    public void Register_FetchPlayerListFillsSquadSelection()
+    {
+        Register reg = Make<Register>();
+        SquadSelection ss = Make<SquadSelection>();
+        GameObject row = Host.Prefab("PickRow");
+        row.AddComponent<Toggle>();
+        Make<Text>(row);
+        (ss.playerToggle, ss.playerList) = (row, new GameObject("List").transform);
+
+        reg.FetchPlayerList("westindies");
+        Assert.True(Host.RunUntil(() => ss.playerList.childCount > 0));
+
+        Assert.Equal(11, ss.players.Count);
+        Assert.Equal(("Chris Gayle", "bat", "Oshane Thomas", "bowl"), (ss.players[0].Name, ss.players[0].Type, ss.players[10].Name, ss.players[10].Type));
+        Assert.Equal("Shai Hope", ss.playerList.GetChild(1).GetComponentInChildren<Text>().text);
+    }
+}
