@@ -11,7 +11,7 @@ public class SquadSelection : MonoBehaviour
 	public Text bowlerName;
 
 	public GameObject playerToggle;		// a row of the list: a Toggle showing the player's name in its child Text
-	public Transform playerList;		// the rows' parent (with the ToggleGroup)
+	public Transform playerList;		// the rows' parent
 
 	public List<Players> players = new List<Players>();
 
@@ -34,7 +34,7 @@ public class SquadSelection : MonoBehaviour
 	}
 
 	// a row's toggle changed: a picked name goes to the first free batsman and is the bowler; an unpicked one leaves
-	public void PickPlayer(Toggle row)
+	void PickPlayer(Toggle row)
 	{
 		string name = row.GetComponentInChildren<Text>().text;
 		if (row.isOn)

@@ -47,10 +47,9 @@ public class ServerTests : IDisposable
         PlayerPrefs.SetInt("Team", (int)SelectedTeam.Blue);
         PlayerPrefs.SetInt("OppTeam", (int)SelectedTeam.Green);
         GameObject row = Host.Prefab("PlayerRow");
+        row.AddComponent<RectTransform>();
         PlayerScript ps = row.AddComponent<PlayerScript>();
-        ps.playerNumber = Make<Text>(row).gameObject;
-        ps.playerName = Make<Text>(row).gameObject;
-        ps.playerStyle = Make<Text>(row).gameObject;
+        (ps.playerNumber, ps.playerName, ps.playerStyle) = (Make<Text>(row).gameObject, Make<Text>(row).gameObject, Make<Text>(row).gameObject);
         ps.playerType = Make<Image>(row).gameObject;
         ps.bat = new Sprite();
         SquadManager sm = Make<SquadManager>();
@@ -76,10 +75,10 @@ public class ServerTests : IDisposable
         PostUser("amy", 120, 4);
         PlayerPrefs.SetString("Username", "bob");
         GameObject holder = Host.Prefab("LbRow");
+        holder.AddComponent<RectTransform>();
         LeaderBoardScript ls = holder.AddComponent<LeaderBoardScript>();
-        ls.Rank = Make<Text>(holder).gameObject; ls.userName = Make<Text>(holder).gameObject; ls.runs = Make<Text>(holder).gameObject;
-        ls.wickets = Make<Text>(holder).gameObject; ls.fours = Make<Text>(holder).gameObject; ls.sixes = Make<Text>(holder).gameObject;
-        ls.matches = Make<Text>(holder).gameObject;
+        GameObject T() => Make<Text>(holder).gameObject;
+        (ls.Rank, ls.userName, ls.runs, ls.wickets, ls.fours, ls.sixes, ls.matches) = (T(), T(), T(), T(), T(), T(), T());
         LeaderBoardManager lm = Make<LeaderBoardManager>();
         (lm.lbValHolder, lm.lbParent) = (holder, new GameObject("Board").transform);
         Text user = Make<Text>();
@@ -139,6 +138,7 @@ public class ServerTests : IDisposable
         row.AddComponent<Toggle>();
         Make<Text>(row);
         (ss.playerToggle, ss.playerList) = (row, new GameObject("List").transform);
+        (ss.player1Name, ss.player2Name, ss.bowlerName) = (Make<Text>(), Make<Text>(), Make<Text>());
 
         reg.FetchPlayerList("westindies");
         Assert.True(Host.RunUntil(() => ss.playerList.childCount > 0));
@@ -146,5 +146,8 @@ public class ServerTests : IDisposable
         Assert.Equal(11, ss.players.Count);
         Assert.Equal(("Chris Gayle", "bat", "Oshane Thomas", "bowl"), (ss.players[0].Name, ss.players[0].Type, ss.players[10].Name, ss.players[10].Type));
         Assert.Equal("Shai Hope", ss.playerList.GetChild(1).GetComponentInChildren<Text>().text);
+        ss.playerList.GetChild(1).GetComponent<Toggle>().isOn = true;
+        ss.playerList.GetChild(3).GetComponent<Toggle>().isOn = true;
+        Assert.Equal(("Shai Hope", "Nicholas Pooran", "Nicholas Pooran"), (ss.player1Name.text, ss.player2Name.text, ss.bowlerName.text));
     }
 }
