@@ -285,7 +285,7 @@ public class ProfileManager : MonoBehaviour
         RewardVideo.instance.ShowAd();
     }
 
-    private void HandleShowResult(ShowResult result)
+    public void HandleShowResult(ShowResult result)
     {
         switch (result)
         {

@@ -22,4 +22,19 @@ public class SetTrigger : MonoBehaviour {
 						Invoke ("MultiPlayerSelected", 3f);
 				}
 		}
+
+		void MultiPlayerSelected ()
+		{
+				if (PhotonNetwork.isMasterClient) {
+						GetComponent<PhotonView> ().RPC ("SetMultiPlayerToss", PhotonTargets.AllBuffered, Random.Range (0, 2) == 0);
+				}
+		}
+
+		[PunRPC]
+		void SetMultiPlayerToss (bool serverBats)
+		{
+				RotateCoin.instance.serverBatting = RotateCoin.instance.clientBowling = serverBats;
+				RotateCoin.instance.serverBowling = RotateCoin.instance.clientBatting = !serverBats;
+				RotateCoin.instance.LoadNextScene ();
+		}
 }

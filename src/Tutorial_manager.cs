@@ -1,6 +1,6 @@
 using UnityEngine;
 
+// Marks the menu's tutorial (ProfileManager finds it); nothing is called on it.
 public class Tutorial_manager : MonoBehaviour
 {
-    // behaviour: issue 5
 }
