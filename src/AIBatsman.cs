@@ -11,7 +11,7 @@ public class AIBatsman : MonoBehaviour
     {
         set
         {
-            // behaviour: issue 3
+            GetComponent<BoxCollider>().enabled = value;
         }
     }
 
@@ -20,8 +20,14 @@ public class AIBatsman : MonoBehaviour
         instance = this;
     }
 
+    // the ball is coming: the computer picks one of the thirteen shots and plays it
     void OnTriggerEnter(Collider other)
     {
-        // behaviour: issue 3
+        if (other.CompareTag("Ball"))
+        {
+            selectedShot = (ShotType)Random.Range(1, 14);
+            Batsman.instance.PlayShot(selectedShot);
+            Batsman.instance.PlayerPlayedShot = true;
+        }
     }
 }

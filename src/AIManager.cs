@@ -16,6 +16,7 @@ public class AIManager : MonoBehaviour
     bool isBattingAI;
     bool isAiActivate;
 
+    // the computer bowls: the player's bowling controls go (the power bar keeps running, hidden, as in multiplayer)
     public bool IsBowlerAI
     {
         get
@@ -25,10 +26,16 @@ public class AIManager : MonoBehaviour
         set
         {
             isBowlerAI = value;
-            // behaviour: issue 3
+            pitch.SetActive(!value);
+            bowlerDirection.enabled = !value;
+            foreach (Image image in bowlerPower.GetComponentsInChildren<Image>())
+            {
+                image.enabled = !value;
+            }
         }
     }
 
+    // the computer bats: the player's shot buttons go, the computer's batsman watches for the ball
     public bool IsBattingAI
     {
         get
@@ -38,10 +45,12 @@ public class AIManager : MonoBehaviour
         set
         {
             isBattingAI = value;
-            // behaviour: issue 3
+            batsmanGround.enabled = batsmanLoft.enabled = !value;
+            AIBatsman.instance.IsAiColliderActive = value;
         }
     }
 
+    // the computer plays both sides (false: neither)
     public bool IsAiActivate
     {
         get
@@ -51,7 +60,8 @@ public class AIManager : MonoBehaviour
         set
         {
             isAiActivate = value;
-            // behaviour: issue 3
+            IsBowlerAI = value;
+            IsBattingAI = value;
         }
     }
 

@@ -215,6 +215,13 @@ public class Ball : Photon.MonoBehaviour
         }
     }
 
+    // over the boundary: a six, or a four if it touched the ground (UmpireManager)
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Boundary"))
+            UmpireManager.instance.PlayState(UmpireState.Six);
+    }
+
     public bool IsWatchable
     {
         get;set;

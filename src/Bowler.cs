@@ -9,11 +9,29 @@ public class Bowler : MonoBehaviour
     public bool CanBowl;
     public bool isAIBowlPosSelected;
 
+    // where the run-up starts when bowling from the left / right of the stumps
+    public Vector3 leftSidePosition;
+    public Vector3 rightSidePosition;
+    // from the start of the run-up to the release
+    public float runUpTime = 2f;
+
     Transform ball;
+    Animator m_Animator;
+    Vector3 m_StartRot;
+    bool isRunningUp;
 
     void Awake()
     {
         instance = this;
+        m_Animator = GetComponent<Animator>();
+        m_StartRot = transform.eulerAngles;
+        // multiplayer: the ball is network-instantiated just before the bowler and nobody hands it over
+        ball = Ball.instance.transform;
+    }
+
+    void Start()
+    {
+        SetAllToDefault();
     }
 
     public void SetBall(Transform ball)
@@ -21,28 +39,106 @@ public class Bowler : MonoBehaviour
         this.ball = ball;
     }
 
+    void Update()
+    {
+        if (isRunningUp && BatsmanMovementController.instance.IsSwapable)
+        {
+            // the batsman moving stopped the run-up (BatsmanMovementController cancels TakeBowlingAction): wait again
+            isRunningUp = false;
+            isAIBowlPosSelected = false;
+            CanBowl = true;
+            m_Animator.SetTrigger("Idle");
+        }
+
+        if (CanBowl)
+        {
+            if (AIManager.instance.IsBowlerAI)
+            {
+                if (!BatsmanMovementController.instance.IsSwapable)
+                {
+                    RunUp();
+                }
+            }
+            else if (AIManager.instance.pitch.activeInHierarchy && Input.GetButtonUp("Fire1"))
+            {
+                // the player lets go: the power bar stops where it is and the bowler runs in
+                BowlerThrowPower.instance.StopChanging();
+                RunUp();
+            }
+        }
+    }
+
+    void RunUp()
+    {
+        CanBowl = false;
+        isRunningUp = true;
+        m_Animator.SetTrigger("Bowl");
+        Invoke("TakeBowlingAction", runUpTime);
+    }
+
     public void TakeBowlingAction()
     {
-        // behaviour: issue 4
+        isRunningUp = false;
+        CanBowl = false;
+        BowlerThrowPositionMovement pitchMarker = BowlerThrowPositionMovement.instance;
+        if (AIManager.instance.IsBowlerAI)
+        {
+            pitchMarker.SetToRandomPosition();
+            pitchMarker.AIRandomBowlPosition(41.75f + 1.5f * pitchMarker.Xi, 52.3f + 2.7f * pitchMarker.Yi);
+        }
+        else
+        {
+            pitchMarker.GetSlicePosition();
+        }
+        print("Bowling at " + pitchMarker.slicePosition);
+
+        ball.parent = null;
+        Ball theBall = ball.GetComponent<Ball>();
+        theBall.UsePhysics = true;
+        theBall.IsTouch = false;
+        ball.GetChild(0).gameObject.SetActive(true);
+        ball.GetComponent<BallLauncher>().Launch();
+
+        Batsman.instance.PlayerCanPlayShot = true;
+        Batsman.instance.PlayerPlayedShot = false;
+        WicketKeeperTrigger.instance.IsColliderActive = true;
+        WideColliderManager.instance.IsActive = true;
+        StampManager.instance.IsActive = true;
+        GilliManager.instance.IsActive = true;
     }
 
     public void DisableTrail()
     {
-        // behaviour: issue 4
+        // the ball's first child is its trail
+        ball.GetChild(0).gameObject.SetActive(false);
     }
 
     public void ReturnToMainPosition()
     {
-        // behaviour: issue 4
+        transform.position = ToggleBowlerSide.instance.isBatsmanAtRight ? leftSidePosition : rightSidePosition;
+        transform.eulerAngles = m_StartRot;
+        m_Animator.SetTrigger("Idle");
     }
 
     public void ResetBowlPower()
     {
-        // behaviour: issue 4
+        BowlerThrowPower.instance.StopChanging();
+        BowlerThrowPower.instance.StartChanging();
     }
 
+    // the ball back in the bowler's hand at the start of the run-up, ready for the next delivery
     public void SetAllToDefault()
     {
-        // behaviour: issue 4
+        CancelInvoke("TakeBowlingAction");
+        isRunningUp = false;
+        isAIBowlPosSelected = false;
+        ReturnToMainPosition();
+        DisableTrail();
+        ball.GetComponent<Ball>().UsePhysics = false;
+        ball.parent = GetComponentInChildren<HandPosition>().transform;
+        ball.localPosition = Vector3.zero;
+        Batsman.instance.PlayerCanPlayShot = false;
+        BatsmanMovementController.instance.PlayerCanHandle = true;
+        CanBowl = true;
     }
 }

@@ -632,8 +632,8 @@ public class BowlerThrowMovement : Photon.MonoBehaviour
         }
         else
         {
-            throwMovement.GetComponent<BallCollector_Controller>().enabled = true;
-            throwMovement.GetComponent<BowlerThrowPositionMovement>().enabled = false;
+            throwMovement.GetComponent<BallCollector_Controller>().enabled = !BowlerThrowPositionMovement.instance.m_IsBowlerControlActivate;
+            throwMovement.GetComponent<BowlerThrowPositionMovement>().enabled = BowlerThrowPositionMovement.instance.m_IsBowlerControlActivate;
         }
 
     }

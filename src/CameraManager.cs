@@ -6,6 +6,8 @@ public class CameraManager : MonoBehaviour
 
     // indexed by Cameras
     public Camera[] cameras;
+    // the view of the umpire giving a decision
+    public Camera umpireCamera;
 
     Transform ball;
 
@@ -21,16 +23,29 @@ public class CameraManager : MonoBehaviour
 
     public void SetActiveCamera(Cameras camera)
     {
-        // behaviour: issue 4
+        for (int i = 0; i < cameras.Length; i++)
+        {
+            cameras[i].enabled = i == (int)camera;
+        }
+        umpireCamera.enabled = false;
+        if (camera == Cameras.BatsmanCamera)
+        {
+            // the follow camera goes after the ball
+            cameras[1].GetComponent<SmoothFollow>().Target = ball;
+        }
     }
 
     public void FollowActiveFielder(Transform fielder)
     {
-        // behaviour: issue 4
+        cameras[1].GetComponent<SmoothFollow>().Target = fielder;
     }
 
     public void ResetCameraToUmpire()
     {
-        // behaviour: issue 4
+        foreach (Camera camera in cameras)
+        {
+            camera.enabled = false;
+        }
+        umpireCamera.enabled = true;
     }
 }

@@ -19,8 +19,9 @@ public class OverManager : MonoBehaviour
     // the last ball done ended an over
     public bool isOverChanged;
 
+    // wickets on consecutive balls, and the ball the last one fell on
+    public int wicketsInRow;
     int lastWicketBall = -2;
-    int wicketsInRow;
 
     void Awake()
     {

@@ -12,8 +12,10 @@ public class ShowShots : MonoBehaviour
         instance = this;
     }
 
+    // the joystick is let go: its direction (BatmanShotangle's table) is the shot the batsman plays
     public void GetShot()
     {
-        // behaviour: issue 3
+        type = BatmanShotangle.instance.GetState();
+        Batsman.instance.type = type;
     }
 }

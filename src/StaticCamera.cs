@@ -10,6 +10,9 @@ public class StaticCamera : MonoBehaviour
 
     public GameObject exitView;
     public GameObject entryView;
+    public GameObject batsmanExcerciseView;
+    public GameObject fielderExcerciseView;
+    public GameObject adView;
 
     void Awake()
     {
@@ -36,18 +39,46 @@ public class StaticCamera : MonoBehaviour
         entryView.SetActive(false);
     }
 
+    // the over is done: the batsmen stretch while the next over is set (KeeperLegCollider goes on after 4.8 s)
     public void BatsmanExcercise()
     {
-        // behaviour: issue 4
+        ShowView(batsmanExcerciseView);
+        Invoke("HideViews", 4.8f);
     }
 
+    // the fielders change ends (KeeperLegCollider goes on after 6.8 s)
     public void FielderExcercise()
     {
-        // behaviour: issue 4
+        ShowView(fielderExcerciseView);
+        Invoke("HideViews", 6.8f);
     }
 
+    // the stadium ad after a boundary, then the next ball
     public void ShowAdCamera()
     {
-        // behaviour: issue 4
+        ShowView(adView);
+        Invoke("AdShown", 3f);
+    }
+
+    void ShowView(GameObject view)
+    {
+        ui.SetActive(false);
+        isUIActive = false;
+        view.SetActive(true);
+    }
+
+    void HideViews()
+    {
+        batsmanExcerciseView.SetActive(false);
+        fielderExcerciseView.SetActive(false);
+        adView.SetActive(false);
+        ui.SetActive(true);
+        isUIActive = true;
+    }
+
+    void AdShown()
+    {
+        HideViews();
+        GameManager.instance.ResetEverything();
     }
 }

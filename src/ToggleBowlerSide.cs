@@ -15,12 +15,12 @@ public class ToggleBowlerSide : MonoBehaviour
     public void LeftSide()
     {
         isBatsmanAtRight = true;
-        // behaviour: issue 4
+        OpponentBatsman.instance.ResetEverything();
     }
 
     public void RightSide()
     {
         isBatsmanAtRight = false;
-        // behaviour: issue 4
+        OpponentBatsman.instance.ResetEverything();
     }
 }
