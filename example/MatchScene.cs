@@ -173,8 +173,7 @@ public static class MatchScene
         ballPrefab.AddComponent<Ball>();
         ballPrefab.AddComponent<BallLauncher>().ball = ballBody;
         Obj("Trail", ballPrefab.transform).AddComponent<MeshRenderer>();
-        Obj("Shadow", ballPrefab.transform).AddComponent<DontRotate>().parent = ballPrefab.transform;
-        Inactive(Obj("Trail", ballPrefab.transform));
+        Obj("Shadow", ballPrefab.transform, null, new Vector3(0.2f, -0.3f, 0.2f)).AddComponent<DontRotate>().parent = ballPrefab.transform;
 
         GameObject bowlerPrefab = o.bowlerPrefab = Host.Prefab("Bowler");
         bowlerPrefab.tag = "Bowler";
@@ -186,7 +185,6 @@ public static class MatchScene
         Obj("Hand", bowlerPrefab.transform, null, new Vector3(44.3f, -11.3f, 30.2f)).AddComponent<HandPosition>();
         bowlerPrefab.AddComponent<ActiveBowler>();
         Body(bowlerPrefab);
-        Obj("Hand", bowlerPrefab.transform, null, new Vector3(44f, -11.5f, 30f)).AddComponent<HandPosition>();
 
         GameObject inningRow = Host.Prefab("InningRow");
         InningScript row = inningRow.AddComponent<InningScript>();
@@ -255,18 +253,21 @@ public static class MatchScene
         GameObject marker = Obj("BowlerThrowPos", new Vector3(43.25f, -13.5f, 54.9f));
         marker.AddComponent<BoxCollider>().isTrigger = true;
         marker.AddComponent<PhotonView>();
-        marker.AddComponent<BowlerThrowPositionMovement>().throwPos = spots;
+        BowlerThrowPositionMovement markerMovement = marker.AddComponent<BowlerThrowPositionMovement>();
+        (markerMovement.throwPos, markerMovement.yorkerPos) = (spots, new Vector3(44f, -13.5f, 58.6f));
         marker.AddComponent<BallCollector_Controller>().joyStick = bj;
         o.pitchMarker = marker.AddComponent<BowlerThrowMovement>();
         o.pitchMarker.text = Label("ThrowText", canvas);
 
+        // the shots' targets: degrees from straight back to the bowler (-z), positive to the off side (-x) of a right-hander
         PitchPoints points = Obj("PitchPoints").AddComponent<PitchPoints>();
-        var pointFields = typeof(PitchPoints).GetFields().Where(f => f.FieldType == typeof(Transform)).ToArray();
-        for (int i = 0; i < pointFields.Length; i++)
+        var angles = new Dictionary<string, float> { ["PlayedShot"] = 0, ["SweepShot"] = -135, ["CutShot"] = 120, ["SquareCut"] = 90,
+            ["SquareDrive"] = 70, ["OffDrive"] = 40, ["StraightDrive"] = 0, ["OnDrive"] = -25, ["FlickShot"] = -80, ["DilScoope"] = 180,
+            ["UpperCut"] = 140, ["HelicopterShot"] = -30, ["PullShot"] = -90, ["CoverDrive"] = 60, ["SwitchHit"] = 100 };
+        foreach (var f in typeof(PitchPoints).GetFields().Where(f => f.FieldType == typeof(Transform)))
         {
-            float a = i * 2f * (float)Math.PI / pointFields.Length;
-            float r = pointFields[i].Name == "PlayedShot" ? 5f : 60f;
-            pointFields[i].SetValue(points, Obj(pointFields[i].Name, BatsmanPos + new Vector3(r * (float)Math.Sin(a), -0.3f, -r * (float)Math.Cos(a))).transform);
+            float a = angles[f.Name.Replace("Ground", "")] * (float)Math.PI / 180f, r = f.Name == "PlayedShot" ? 5f : 60f;
+            f.SetValue(points, Obj(f.Name, BatsmanPos + new Vector3(-r * (float)Math.Sin(a), -0.3f, -r * (float)Math.Cos(a))).transform);
         }
 
         Obj("ToggleBowlerSide").AddComponent<ToggleBowlerSide>();

@@ -35,7 +35,7 @@ public class AIManager : MonoBehaviour
         }
     }
 
-    // the computer bats: the player's shot buttons go, the computer's batsman watches for the ball
+    // the computer bats: the player's shot buttons go
     public bool IsBattingAI
     {
         get
@@ -46,7 +46,6 @@ public class AIManager : MonoBehaviour
         {
             isBattingAI = value;
             batsmanGround.enabled = batsmanLoft.enabled = !value;
-            AIBatsman.instance.IsAiColliderActive = value;
         }
     }
 

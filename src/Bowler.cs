@@ -45,7 +45,6 @@ public class Bowler : MonoBehaviour
         {
             // the batsman moving stopped the run-up (BatsmanMovementController cancels TakeBowlingAction): wait again
             isRunningUp = false;
-            isAIBowlPosSelected = false;
             CanBowl = true;
             m_Animator.SetTrigger("Idle");
         }
@@ -137,6 +136,7 @@ public class Bowler : MonoBehaviour
         ball.GetComponent<Ball>().UsePhysics = false;
         ball.parent = GetComponentInChildren<HandPosition>().transform;
         ball.localPosition = Vector3.zero;
+        ResetBowlPower();
         Batsman.instance.PlayerCanPlayShot = false;
         BatsmanMovementController.instance.PlayerCanHandle = true;
         CanBowl = true;

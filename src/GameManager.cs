@@ -51,6 +51,14 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
         instance = this;
+        // a new match: no runs run yet
+        BatsmanRunCollider.Run = 0;
+    }
+
+    // the teams are set (TeamGenerator): everyone in place for the first ball
+    void Start()
+    {
+        Invoke("ResetEverything", 0.1f);
     }
 
     public void ResetEverything()
@@ -71,8 +79,8 @@ public class GameManager : MonoBehaviour
         }
         CanFreeHitReset = true;
 
-        // the ball: counted unless the umpire called an extra; the runs run; the strike
-        bool counted = extras == UmpireManager.instance.Extras;
+        // the ball (if one was bowled): counted unless the umpire called an extra; the runs run; the strike
+        bool counted = Batsman.instance.PlayerCanPlayShot && extras == UmpireManager.instance.Extras;
         extras = UmpireManager.instance.Extras;
         int run = BatsmanRunCollider.instance.RunToAdd();
         BatsmanRunCollider.Run = 0;
@@ -92,6 +100,7 @@ public class GameManager : MonoBehaviour
         // everyone back in place
         IsRunPanelActive = false;
         Batsman.instance.ResetEverything();
+        AIBatsman.instance.IsAiColliderActive = AIManager.instance.IsBattingAI;
         OpponentBatsman.instance.ResetEverything();
         foreach (Fielder fielder in FindObjectsOfType<Fielder>())
         {
@@ -112,7 +121,8 @@ public class GameManager : MonoBehaviour
             stamp.ResetPosition();
         }
 
-        // the overs or the batsmen used up, or the target passed: the innings is over
+        // the overs or the batsmen used up (Batsman.GetNextBatsman has two more in a 2-over match, three in a 5-over one), or the
+        // target passed: the innings is over
         int overs = PlayerPrefs.GetInt("Over");
         if (OverManager.instance.overs == overs || WicketManager.instance.Wicket == (overs == 2 ? 2 : 3) || isSecondInning && RunManager.instance.Run > firstInningRuns)
         {
@@ -183,7 +193,7 @@ public class GameManager : MonoBehaviour
             OverManager overManager = OverManager.instance;
             overManager.overs = overManager.balls = overManager.maidens = overManager.wicketsInRow = 0;
             overManager.isHattrick = false;
-            OverManager.temp = 0;
+            OverManager.temp = 1;
             overManager.OverWrapped(false);
             UmpireManager.instance.Extras = extras = 0;
             innings.Clear();
@@ -193,6 +203,11 @@ public class GameManager : MonoBehaviour
             batsman.currentPlayer = BatsmanPlayer.Player1;
             batsman.Player1Run = batsman.Player2Run = batsman.Player1Balls = batsman.Player2Balls = 0;
             batsman.Player1Four = batsman.Player2Four = batsman.Player1Six = batsman.Player2Six = 0;
+            if (!AIManager.instance.IsBattingAI)
+            {
+                batsman.Player1Name = CheckSelectedPlayers.SelectedPlayer1Name;
+                batsman.Player2Name = CheckSelectedPlayers.SelectedPlayer2Name;
+            }
             batsman.OnInningChange();
             batsman.GetStrikerBatsman();
 

@@ -6,7 +6,8 @@ public class OverManager : MonoBehaviour
 {
     public static OverManager instance;
 
-    // balls bowled since the last run: six of them make a maiden over
+    // legal balls since the ball a run was last scored on, that one included (a run sets it to 0 during its ball; an innings
+    // starts at 1, as if just after a run): more than six at the end of an over make it a maiden
     public static int temp;
 
     public Text overText;
@@ -26,6 +27,7 @@ public class OverManager : MonoBehaviour
     void Awake()
     {
         instance = this;
+        temp = 1;
     }
 
     public void OverWrapped(bool counted)
@@ -40,7 +42,7 @@ public class OverManager : MonoBehaviour
                 overs++;
                 balls = 0;
                 isOverChanged = true;
-                if (temp >= 6)
+                if (temp > 6)
                 {
                     maidens++;
                     print("Maiden over");

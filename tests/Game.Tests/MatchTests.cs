@@ -1,16 +1,312 @@
+using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
-public class MatchTests
+// The match (jobs 13, 16, 17, 20, 22, 24) and the rules it rests on, played on MatchScene through the game's own flow.
+public class MatchTests : IDisposable
 {
-    [Fact]
-    public void Smoke()
+    readonly string data = System.IO.Path.GetTempFileName();
+    readonly ScoreServer server;
+    MatchScene.Objects s;
+
+    // the score server that Register updates at the end of a match
+    public MatchTests()
+    {
+        server = ScoreServer.Start(0, data);
+        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", server.BaseUrl);
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", null);
+        System.IO.File.Delete(data);
+    }
+
+    void Match(TossWinTeam toss, ChooseType choice, int overs = 2)
     {
         Host.Reset();
-        MatchScene.AfterMenus();
-        var s = MatchScene.Build();
+        MatchScene.AfterMenus(overs, toss, choice);
+        s = MatchScene.Build();
         Host.Run(1f);
+    }
+
+    // a touch let go (Fire1 down and up)
+    static void Release()
+    {
+        Input.SetButton("Fire1", true);
+        Input.SetButton("Fire1", false);
+        Host.Frame();
+    }
+
+    static void Stats(params (string key, int value)[] stats)
+    {
+        foreach (var stat in stats)
+            Assert.Equal(stat, (stat.key, PlayerPrefs.GetInt(stat.key)));
+    }
+
+    // the next ball: the computer bowls on its own; the player lets go with the power bar at `power`
+    void Bowl(float power = 0.5f)
+    {
+        Assert.True(Host.RunUntil(() => !s.batsman.PlayerCanPlayShot && (s.ai.IsBowlerAI || Bowler.instance.CanBowl)));
+        if (!s.ai.IsBowlerAI)
+        {
+            s.power.GetComponent<Slider>().value = power;
+            Release();
+        }
+        Assert.True(Host.RunUntil(() => s.batsman.PlayerCanPlayShot));
+    }
+
+    // the player's shot: the joystick let go toward `angle` degrees (BatmanShotangle's table), the bat swung, the ball met
+    void Shot(float angle)
+    {
+        Vector3 c = s.mainCamera.WorldToScreenPoint(s.batsman.transform.position);
+        float a = angle * Mathf.Deg2Rad;
+        var ped = new PointerEventData(null) { position = new Vector2(c.x + 100f * (float)Math.Cos(a), c.y + 100f * Mathf.Sin(a)) };
+        Input.mousePosition = ped.position;
+        s.joystick.OnPointerDown(ped);
+        s.joystick.OnPointerUp(ped);
+        Release();
+        HitBat();
+    }
+
+    void HitBat()
+    {
+        s.ball.transform.position = s.bat.transform.position;
+        Host.Trigger(s.bat, s.ball);
+    }
+
+    void Dots(int balls)
+    {
+        for (int i = 0; i < balls; i++)
+        {
+            Bowl();
+            Host.Trigger(s.keeperTrigger, s.ball);
+        }
+    }
+
+    void Bowled()
+    {
+        Host.Collide(s.stumps[1].gameObject, s.ball.gameObject);
+        Host.Collide(s.bails[0].gameObject, s.ground);
+    }
+
+    [Fact]
+    public void Job13_MatchSetUp_BallBowlerTexturesRoles()
+    {
+        Match(TossWinTeam.AI, ChooseType.Bat);
+        TeamGenerator tg = s.teamGenerator;
         Assert.NotNull(s.ball);
-        Assert.NotNull(s.bowler);
+        Assert.Same(s.bowler.transform, s.bowlerCamera.GetComponent<SmoothFollow>().Target);
+        Assert.All(s.fielders, f => Assert.Same(s.ball.transform, f.ballTransform));
+        Assert.Same(tg.batsmanTexture.green, s.batsman.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture);
+        Assert.Same(tg.fielderHelicopterTexture.blue, s.fielders[0].GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture);
+        Assert.Same(tg.fielderDilScoopeTexture.blue, s.bowler.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture);
+        Assert.Equal("PAK", s.teamName.text);
+        Assert.True(s.ai.IsBattingAI && !s.ai.IsBowlerAI && !s.gameManager.IsFirstTeamPlayer);
+        Assert.True(s.aiBatsman.GetComponent<BoxCollider>().enabled);
+
+        s.gameManager.InningChange();
+        Host.Run(0.6f);
+        Assert.Same(tg.batsmanTexture.blue, s.batsman.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture);
+        Assert.Equal("IND", s.teamName.text);
+        Assert.True(s.ai.IsBowlerAI && !s.ai.IsBattingAI && !s.aiBatsman.GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void Job16_Batting_PlayerJoystickShotAndAIShot()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bat);
+        Bowl();
+        Shot(270f);
+        Assert.Equal(ShotType.StraightDrive, s.showShots.type);
+        Assert.Equal(ShotType.StraightDrive, s.bat.shottype);
+        Vector3 v = s.ball.GetComponent<Rigidbody>().velocity;
+        Assert.True(v.z < -1f);
+        Assert.True(s.runPanel.activeSelf);
+
+        Match(TossWinTeam.Player, ChooseType.Bowl);
+        Bowl();
+        Host.Trigger(s.aiBatsman, s.ball);
+        ShotType ai = s.aiBatsman.selectedShot;
+        Assert.InRange((int)ai, 1, 13);
+        HitBat();
+        Assert.Equal(ai, s.bat.shottype);
+        Assert.True(s.batsman.CanAIRun);
+    }
+
+    [Fact]
+    public void Job17_Running_OneRunCountedCancelledRunNot()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bat);
+        AudioSource running = s.batsman.GetComponents<AudioSource>()[0];
+        Bowl();
+        Shot(200f);
+        s.runButton.onClick.Invoke();
+        Assert.True(s.batsman.IsRunning && running.isPlaying);
+        Host.Run(1.3f);
+        Host.Trigger(s.creases[1], s.batsman);
+        Host.Trigger(s.creases[1], s.opponent);
+        Assert.False(s.batsman.IsRunning || running.isPlaying);
+        s.runButton.onClick.Invoke();
+        s.cancelButton.onClick.Invoke();
+        Host.Run(2.6f);
+        Host.Trigger(s.creases[0], s.batsman);
+        Host.Trigger(s.keeperLeg, s.ball);
+        Assert.True(Host.RunUntil(() => s.overs.balls == 1));
+        Assert.Equal("1", s.runText.text);
+        Assert.Equal(1, s.batsman.Player1Run);
+        Assert.Equal(BatsmanPlayer.Player2, s.batsman.currentPlayer);
+    }
+
+    [Fact]
+    public void Job20_Umpire_FourSixWideOutAndNextBatsman()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bat);
+        Animator umpire = s.umpire.GetComponent<Animator>();
+        Bowl();
+        Shot(270f);
+        Host.Collide(s.ball.gameObject, s.ground);
+        Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
+        Assert.Equal("4", s.runText.text);
+        Bowl();
+        Shot(270f);
+        Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
+        Assert.Equal("10", s.runText.text);
+        Bowl();
+        Host.Trigger(s.wide, s.ball);
+        Bowl();
+        Assert.Equal(("11", "0.2"), (s.runText.text, s.overText.text));
+        Bowled();
+        Assert.True(Host.RunUntil(() => s.nextBatsmanPanel.activeSelf));
+        Assert.Equal((0f, "Blue 3"), (Time.timeScale, s.gameManager.nextBatsmanName.text));
+        s.nextBatsmanButton.onClick.Invoke();
+        Bowl();
+        Assert.Equal(("11", "1", "0.3"), (s.runText.text, s.wicketText.text, s.overText.text));
+        Assert.Equal((1, 1, 1, 1), (umpire.GetTriggerCount("Four"), umpire.GetTriggerCount("Six"), umpire.GetTriggerCount("WideBall"), umpire.GetTriggerCount("Out")));
+        Assert.Equal((1, 1), (s.gameManager.totalfours, s.gameManager.totalsixes));
+        InningScript row = s.scoreCard.GetComponentInChildren<InningScript>();
+        Assert.Equal(("Blue 1", "10"), (row.playerName.GetComponent<Text>().text, row.playerRuns.GetComponent<Text>().text));
+        Assert.Equal("Blue 3", s.batsman.OnStrikeBatsman);
+    }
+
+    [Fact]
+    public void Rule_FreeHit_AfterNoBall_BowledIsNotOut()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bowl);
+        Bowl(0.9f);
+        Host.Trigger(s.pitchMarker, s.ball);
+        Assert.True(s.gameManager.NoBall);
+        Host.Trigger(s.keeperTrigger, s.ball);
+        Bowl();
+        Assert.Equal(("1", "0.0", 1), (s.runText.text, s.overText.text, s.umpire.Extras));
+        Assert.True(s.gameManager.FreeHit);
+        Host.Trigger(s.pitchMarker, s.ball);
+        Bowled();
+        Bowl();
+        Assert.Equal(("0", "0.1"), (s.wicketText.text, s.overText.text));
+        Assert.False(s.gameManager.FreeHit);
+    }
+
+    [Fact]
+    public void Job22_WholeMatch_InningsChangeResultAndStats()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bat);
+        Bowl();
+        Shot(270f);
+        Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
+        Dots(11);
+        Bowl();
+        Assert.Equal(("0", "0.0"), (s.runText.text, s.overText.text));
+        Assert.True(s.ai.IsBattingAI && !s.ai.IsBowlerAI);
+        Assert.Equal("Green 1", s.batsman.OnStrikeBatsman);
+
+        Host.Trigger(s.aiBatsman, s.ball);
+        HitBat();
+        Host.Collide(s.ball.gameObject, s.ground);
+        Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
+        Dots(11);
+        Assert.True(Host.RunUntil(() => s.resultPanel.activeSelf));
+        Assert.Equal(("4", "2.0", "You won", "+2000"), (s.runText.text, s.overText.text, s.resultText.text, s.prizeText.text));
+        Assert.True(s.gameManager.called && s.resultPanel.GetComponents<AudioSource>()[0].isPlaying);
+        Stats(("Matches", 1), ("WonMatches", 1), ("LostMatches", 0), ("TotalRuns", 6), ("TotalSix", 1), ("HighScore", 6), ("Maiden", 1),
+            ("Wickets", 0), ("Coin", 6000));
+        Host.Frame();
+        string user = new System.Net.Http.HttpClient().PostAsync(server.BaseUrl + "/cricket/crickettest/FetchFromUserInfo.php",
+            new System.Net.Http.FormUrlEncodedContent(new[] { System.Collections.Generic.KeyValuePair.Create("usernamePost", "tester") })).Result.Content.ReadAsStringAsync().Result;
+        Assert.Contains("|WonMatches:1|", user);
+    }
+
+    [Fact]
+    public void Job24_Sounds_BatCrowdUmpireAndFreeHitCall()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bowl);
+        AudioSource[] umpire = s.umpire.GetComponents<AudioSource>(), bat = s.bat.GetComponents<AudioSource>();
+        Bowl(0.9f);
+        Host.Trigger(s.pitchMarker, s.ball);
+        Host.Trigger(s.aiBatsman, s.ball);
+        UnityEngine.Random.InitState(2);
+        HitBat();
+        Assert.Equal(ShotSelection.Loft, s.bat.shotSelection);
+        Assert.Contains(bat, a => a.isPlaying);
+        Assert.True(s.sound.crowdCheer.GetComponent<AudioSource>().isPlaying);
+        Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
+        Assert.True(umpire[(int)SoundManager.UmpireSounds.Six].isPlaying);
+        Assert.True(Host.RunUntil(() => umpire[(int)SoundManager.UmpireSounds.NoBall].isPlaying));
+        Host.Run(1.5f);
+        Assert.False(umpire[(int)SoundManager.UmpireSounds.NoBall].isPlaying);
+        Assert.True(umpire[(int)SoundManager.UmpireSounds.FreeBall].isPlaying);
+    }
+
+    [Fact]
+    public void Rule_MaidenOnlyWithoutExtras_StrikeChangesAtOverEnd()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bat, 5);
+        Dots(6);
+        Assert.True(Host.RunUntil(() => s.overs.overs == 1));
+        Assert.Equal((1, "Blue 2"), (s.overs.maidens, s.batsman.OnStrikeBatsman));
+        Bowl();
+        Host.Trigger(s.wide, s.ball);
+        Dots(6);
+        Assert.True(Host.RunUntil(() => s.overs.overs == 2));
+        Assert.Equal((1, "Blue 1", "1"), (s.overs.maidens, s.batsman.OnStrikeBatsman, s.runText.text));
+    }
+
+    [Fact]
+    public void Rule_HatTrick_ThreeBowledInARowAllOutInFiveOvers()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bowl, 5);
+        for (int i = 0; i < 3; i++)
+        {
+            Bowl();
+            Bowled();
+        }
+        Assert.True(Host.RunUntil(() => s.ai.IsBowlerAI));
+        Assert.Equal(3, s.scoreCard.childCount);
+        Stats(("Wickets", 3), ("Hattrick", 1), ("3Wicket", 1), ("BestBowling", 3));
+    }
+
+    [Fact]
+    public void Rule_Tie_BothSidesAllOutForNothing()
+    {
+        Match(TossWinTeam.Player, ChooseType.Bat);
+        for (int i = 0; i < 2; i++)
+        {
+            Bowl();
+            Bowled();
+            Assert.True(Host.RunUntil(() => s.nextBatsmanPanel.activeSelf));
+            s.nextBatsmanButton.onClick.Invoke();
+        }
+        for (int i = 0; i < 2; i++)
+        {
+            Bowl();
+            Bowled();
+        }
+        Assert.True(Host.RunUntil(() => s.resultPanel.activeSelf));
+        Assert.Equal(("Match tied", "-1000"), (s.resultText.text, s.prizeText.text));
+        Stats(("TiedMatches", 1), ("WonMatches", 0), ("Coin", 4000));
+        Assert.True(s.resultPanel.GetComponents<AudioSource>()[1].isPlaying);
     }
 }
