@@ -472,4 +472,54 @@ public static class MatchScene
         root = null;
         return o;
     }
+
+    // ---- the host's steps of a delivery (the player's input, the ball reaching things); the game decides what they mean ----
+
+    // The next ball: waits until it can be bowled; the computer bowls on its own, the player lets the power bar go at `power`.
+    // True once the ball is on its way.
+    public static bool Bowl(Objects o, float power = 0.5f)
+    {
+        if (!Host.RunUntil(() => !o.batsman.PlayerCanPlayShot && (o.ai.IsBowlerAI || Bowler.instance.CanBowl))) return false;
+        if (!o.ai.IsBowlerAI)
+        {
+            o.power.GetComponent<Slider>().value = power;
+            Release();
+        }
+        return Host.RunUntil(() => o.batsman.PlayerCanPlayShot);
+    }
+
+    // a touch let go (Fire1 down and up)
+    static void Release()
+    {
+        Input.SetButton("Fire1", true);
+        Input.SetButton("Fire1", false);
+        Host.Frame();
+    }
+
+    // The player's shot: the joystick let go toward `angle` degrees on screen (BatmanShotangle's table), the bat swung, the ball met.
+    public static void Shot(Objects o, float angle)
+    {
+        Vector3 c = o.mainCamera.WorldToScreenPoint(o.batsman.transform.position);
+        float a = angle * Mathf.Deg2Rad;
+        var ped = new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(c.x + 100f * (float)Math.Cos(a), c.y + 100f * (float)Math.Sin(a)) };
+        Input.mousePosition = ped.position;
+        o.joystick.OnPointerDown(ped);
+        o.joystick.OnPointerUp(ped);
+        Release();
+        HitBat(o);
+    }
+
+    // The ball reaches the bat.
+    public static void HitBat(Objects o)
+    {
+        o.ball.transform.position = o.bat.transform.position;
+        Host.Trigger(o.bat, o.ball);
+    }
+
+    // The ball hits the middle stump and a bail falls to the ground.
+    public static void Bowled(Objects o)
+    {
+        Host.Collide(o.stumps[1].gameObject, o.ball.gameObject);
+        Host.Collide(o.bails[0].gameObject, o.ground);
+    }
 }

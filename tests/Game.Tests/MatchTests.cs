@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -33,50 +32,17 @@ public class MatchTests : IDisposable
         Host.Run(1f);
     }
 
-    // a touch let go (Fire1 down and up)
-    static void Release()
-    {
-        Input.SetButton("Fire1", true);
-        Input.SetButton("Fire1", false);
-        Host.Frame();
-    }
-
     static void Stats(params (string key, int value)[] stats)
     {
         foreach (var stat in stats)
             Assert.Equal(stat, (stat.key, PlayerPrefs.GetInt(stat.key)));
     }
 
-    // the next ball: the computer bowls on its own; the player lets go with the power bar at `power`
-    void Bowl(float power = 0.5f)
-    {
-        Assert.True(Host.RunUntil(() => !s.batsman.PlayerCanPlayShot && (s.ai.IsBowlerAI || Bowler.instance.CanBowl)));
-        if (!s.ai.IsBowlerAI)
-        {
-            s.power.GetComponent<Slider>().value = power;
-            Release();
-        }
-        Assert.True(Host.RunUntil(() => s.batsman.PlayerCanPlayShot));
-    }
-
-    // the player's shot: the joystick let go toward `angle` degrees (BatmanShotangle's table), the bat swung, the ball met
-    void Shot(float angle)
-    {
-        Vector3 c = s.mainCamera.WorldToScreenPoint(s.batsman.transform.position);
-        float a = angle * Mathf.Deg2Rad;
-        var ped = new PointerEventData(null) { position = new Vector2(c.x + 100f * (float)Math.Cos(a), c.y + 100f * Mathf.Sin(a)) };
-        Input.mousePosition = ped.position;
-        s.joystick.OnPointerDown(ped);
-        s.joystick.OnPointerUp(ped);
-        Release();
-        HitBat();
-    }
-
-    void HitBat()
-    {
-        s.ball.transform.position = s.bat.transform.position;
-        Host.Trigger(s.bat, s.ball);
-    }
+    // the host's steps of a delivery, shared with the example (MatchScene)
+    void Bowl(float power = 0.5f) => Assert.True(MatchScene.Bowl(s, power));
+    void Shot(float angle) => MatchScene.Shot(s, angle);
+    void HitBat() => MatchScene.HitBat(s);
+    void Bowled() => MatchScene.Bowled(s);
 
     void Dots(int balls)
     {
@@ -85,12 +51,6 @@ public class MatchTests : IDisposable
             Bowl();
             Host.Trigger(s.keeperTrigger, s.ball);
         }
-    }
-
-    void Bowled()
-    {
-        Host.Collide(s.stumps[1].gameObject, s.ball.gameObject);
-        Host.Collide(s.bails[0].gameObject, s.ground);
     }
 
     [Fact]
