@@ -4,25 +4,10 @@ using UnityEngine.UI;
 using Xunit;
 
 // The match (jobs 13, 16, 17, 20, 22, 24) and the rules it rests on, played on MatchScene through the game's own flow.
-public class MatchTests : IDisposable
+// The score server is the one that Register updates at the end of a match.
+public class MatchTests : ServerScene
 {
-    readonly string data = System.IO.Path.GetTempFileName();
-    readonly ScoreServer server;
     MatchScene.Objects s;
-
-    // the score server that Register updates at the end of a match
-    public MatchTests()
-    {
-        server = ScoreServer.Start(0, data);
-        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", server.BaseUrl);
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", null);
-        System.IO.File.Delete(data);
-    }
 
     void Match(TossWinTeam toss, ChooseType choice, int overs = 2)
     {
@@ -194,9 +179,7 @@ public class MatchTests : IDisposable
         Stats(("Matches", 1), ("WonMatches", 1), ("LostMatches", 0), ("TotalRuns", 6), ("TotalSix", 1), ("HighScore", 6), ("Maiden", 1),
             ("Wickets", 0), ("Coin", 6000));
         Host.Frame();
-        string user = new System.Net.Http.HttpClient().PostAsync(server.BaseUrl + "/cricket/crickettest/FetchFromUserInfo.php",
-            new System.Net.Http.FormUrlEncodedContent(new[] { System.Collections.Generic.KeyValuePair.Create("usernamePost", "tester") })).Result.Content.ReadAsStringAsync().Result;
-        Assert.Contains("|WonMatches:1|", user);
+        Assert.Contains("|WonMatches:1|", Page("FetchFromUserInfo.php", ("usernamePost", "tester")));
     }
 
     [Fact]

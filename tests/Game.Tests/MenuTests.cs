@@ -11,24 +11,11 @@ using UnityEngine.UI;
 using Xunit;
 
 // The menu jobs (1-4, 6, 8-10, 12) on scenes built as Unity holds them; the score server runs on a free loopback port.
-public class MenuTests : IDisposable
+public class MenuTests : ServerScene
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "menutests-" + Guid.NewGuid() + ".txt");
-    readonly ScoreServer server;
-
     public MenuTests()
     {
-        Host.Reset();
         Host.SetScenes("Login", "Menu", "TeamSelection", "RoomCreation", "toss", "Squads", "Selection", "Match", "Stats");
-        server = ScoreServer.Start(0, data);
-        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", server.BaseUrl);
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", null);
-        File.Delete(data);
     }
 
     static string Scene => SceneManager.GetActiveScene().name;
@@ -57,9 +44,6 @@ public class MenuTests : IDisposable
         return go;
     }
 
-    string Page(string page, params (string key, string value)[] form) =>
-        new HttpClient().PostAsync(server.BaseUrl + "/cricket/crickettest/" + page,
-            new FormUrlEncodedContent(form.Select(f => KeyValuePair.Create(f.key, f.value)))).Result.Content.ReadAsStringAsync().Result;
 
     // The menu's match type object, kept across scenes by StatsPref.
     static MatchTypeSelection Menu(MatchType type) => Build<MatchTypeSelection>(m => { m.matchType = type; m.gameObject.AddComponent<StatsPref>(); });

@@ -8,24 +8,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // The score server's jobs (5, 7, 11) and Register's server side, against the ScoreServer on a free loopback port.
-public class ServerTests : IDisposable
+public class ServerTests : ServerScene
 {
-    readonly string data = Path.Combine(Path.GetTempPath(), "scoreserver-test-" + Guid.NewGuid() + ".txt");
-    readonly ScoreServer server;
-
-    public ServerTests()
-    {
-        Host.Reset();
-        server = ScoreServer.Start(0, data);
-        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", server.BaseUrl);
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", null);
-        File.Delete(data);
-    }
 
     static T Make<T>(GameObject parent = null) where T : Component
     {
@@ -37,9 +21,7 @@ public class ServerTests : IDisposable
     static string TextOf(GameObject field) => field.GetComponent<Text>().text;
 
     void PostUser(string user, int runs, int matches) =>
-        new HttpClient().PostAsync(server.BaseUrl + "/cricket/crickettest/UpdateUserInfo.php", new FormUrlEncodedContent(new[] {
-            KeyValuePair.Create("usernamePost", user), KeyValuePair.Create("TotalRuns", runs.ToString()),
-            KeyValuePair.Create("Matches", matches.ToString()) })).Result.EnsureSuccessStatusCode();
+        Page("UpdateUserInfo.php", ("usernamePost", user), ("TotalRuns", runs.ToString()), ("Matches", matches.ToString()));
 
     [Fact]
     public void Job5_SquadManagerShowsBothSquads()
