@@ -14,7 +14,6 @@ public class AIManager : MonoBehaviour
 
     bool isBowlerAI;
     bool isBattingAI;
-    bool isAiActivate;
 
     // the computer bowls: the player's bowling controls go (the power bar keeps running, hidden, as in multiplayer)
     public bool IsBowlerAI
@@ -52,13 +51,8 @@ public class AIManager : MonoBehaviour
     // the computer plays both sides (false: neither)
     public bool IsAiActivate
     {
-        get
-        {
-            return isAiActivate;
-        }
         set
         {
-            isAiActivate = value;
             IsBowlerAI = value;
             IsBattingAI = value;
         }

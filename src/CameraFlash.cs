@@ -8,7 +8,6 @@ public class CameraFlash : MonoBehaviour
     public void StartBlinking()
     {
         gameObject.SetActive(true);
-        CancelInvoke("StopBlinking");
         Invoke("StopBlinking", blinkTime);
     }
 

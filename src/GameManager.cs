@@ -262,7 +262,7 @@ public class GameManager : MonoBehaviour
                 {
                     PlayerPrefs.SetInt("HighScore", inning.Runs);
                 }
-                AddStat(inning.Runs >= 100 ? "Hundred" : inning.Runs >= 50 ? "Fifty" : "Thirty", inning.Runs >= 30 ? 1 : 0);
+                if (inning.Runs >= 30) AddStat(inning.Runs >= 100 ? "Hundred" : inning.Runs >= 50 ? "Fifty" : "Thirty", 1);
             }
         }
         else
@@ -273,7 +273,7 @@ public class GameManager : MonoBehaviour
             {
                 PlayerPrefs.SetInt("BestBowling", wickets);
             }
-            AddStat(wickets >= 5 ? "5Wicket" : "3Wicket", wickets >= 3 ? 1 : 0);
+            if (wickets >= 3) AddStat(wickets >= 5 ? "5Wicket" : "3Wicket", 1);
             AddStat("Maiden", OverManager.instance.maidens);
             AddStat("Hattrick", OverManager.instance.isHattrick ? 1 : 0);
         }

@@ -6,8 +6,9 @@ public class OverManager : MonoBehaviour
 {
     public static OverManager instance;
 
-    // legal balls since the ball a run was last scored on, that one included (a run sets it to 0 during its ball; an innings
-    // starts at 1, as if just after a run): more than six at the end of an over make it a maiden
+    // legal balls since the last run or extra, a ball runs came off included (a run, four or six sets it to 0 during its ball;
+    // UmpireManager also resets it on a wide/no-ball, which is not counted; an innings starts at 1, as if just after a run):
+    // more than 6 at an over's end = a maiden
     public static int temp;
 
     public Text overText;

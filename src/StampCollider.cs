@@ -39,8 +39,8 @@ public class StampCollider : MonoBehaviour
                 UmpireManager.instance.PlayState(UmpireState.Out);
             }
         }
-        CancelInvoke(nameof(ResetPosition));
-        Invoke(nameof(ResetPosition), 2f);
+        CancelInvoke("ResetPosition");
+        Invoke("ResetPosition", 2f);
     }
 
     public void ResetPosition()

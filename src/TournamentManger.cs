@@ -4,12 +4,11 @@ public class TournamentManger : MonoBehaviour
 {
     public static TournamentManger instance;
 
-    // the player won the tournament's last match (kept in PlayerPrefs "FirstTeamPlayed" between matches)
+    // the player won the tournament match just played (GameManager sets it at the match's end, before the result sound reads it)
     public bool WonPrevMatch;
 
     void Awake()
     {
         instance = this;
-        WonPrevMatch = PlayerPrefs.GetString("FirstTeamPlayed") == "true";
     }
 }

@@ -36,7 +36,7 @@ public static class TransformExtended
     static bool IsRunning(Transform transform, object token)
     {
         object current;
-        return transform != null && running.TryGetValue(transform, out current) && current == token;
+        return running.TryGetValue(transform, out current) && current == token;
     }
 
     static IEnumerator Animate(Transform transform, Vector3 target, float time, object token)
@@ -46,7 +46,7 @@ public static class TransformExtended
         while (IsRunning(transform, token))
         {
             timer += Time.deltaTime;
-            float k = time > 0f ? Mathf.Clamp01(timer / time) : 1f;
+            float k = Mathf.Clamp01(timer / time);
             transform.position = Vector3.Lerp(start, target, k);
             if (k >= 1f)
             {
@@ -65,7 +65,7 @@ public static class TransformExtended
         while (IsRunning(transform, token))
         {
             timer += Time.deltaTime;
-            float k = time > 0f ? Mathf.Clamp01(timer / time) : 1f;
+            float k = Mathf.Clamp01(timer / time);
             transform.position = Vector3.Lerp(start, target.position, k) + Vector3.up * (height * 4f * k * (1f - k));
             if (k >= 1f)
             {

@@ -9,7 +9,6 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 
     public static class Advertisement
@@ -17,17 +16,10 @@ namespace UnityEngine.Advertisements
         static bool ready;
         static ShowResult result = ShowResult.Failed;
 
-        public static bool isInitialized { get; private set; }
-        public static bool isSupported => true;
-        public static bool isShowing => false;
         public static int showCount { get; private set; } // host: ads shown so far
-        public static void Initialize(string gameId) { isInitialized = true; }
-        public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
         public static bool IsReady() => ready;
         public static bool IsReady(string placementId) => ready;
         public static void Show() => Show(null, null);
-        public static void Show(string placementId) => Show(placementId, null);
-        public static void Show(ShowOptions showOptions) => Show(null, showOptions);
         public static void Show(string placementId, ShowOptions showOptions)
         {
             if (!ready) return;
@@ -38,6 +30,6 @@ namespace UnityEngine.Advertisements
         // Host
         public static void SetReady(bool isReady) { ready = isReady; }
         public static void SetResult(ShowResult showResult) { result = showResult; }
-        internal static void Reset() { ready = false; result = ShowResult.Failed; showCount = 0; isInitialized = false; }
+        internal static void Reset() { ready = false; result = ShowResult.Failed; showCount = 0; }
     }
 }

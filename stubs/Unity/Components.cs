@@ -1,6 +1,6 @@
 // Stands in for Unity's built-in components and assets, without simulation: Animator (parameters kept, triggers counted),
-// StateMachineBehaviour, AudioSource/AudioClip (playing for the clip's length in real time), Camera, Rigidbody (fields; AddForce
-// changes velocity), Collider kinds, Collision, Renderer kinds, Material, Texture/Texture2D, Sprite.
+// StateMachineBehaviour, AudioSource/AudioClip (a clip plays for its length in the host's unscaled time), Camera,
+// Rigidbody (fields; AddForce changes velocity), Collider kinds, Collision, Renderer kinds, Material, Texture/Texture2D, Sprite.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,12 +20,7 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
         public void SetTrigger(string name) { parameters[name] = true; triggers[name] = GetTriggerCount(name) + 1; lastTrigger = name; }
-        public void ResetTrigger(string name) { parameters[name] = false; }
         public int GetTriggerCount(string name) => triggers.TryGetValue(name, out var n) ? n : 0; // host: how often SetTrigger(name) was called
         public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { }
         public void SetIKPositionWeight(AvatarIKGoal goal, float value) { }
@@ -46,11 +41,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop, playOnAwake = true;
         [NonSerialized] double start = double.NaN;
 
-        // Playing from Play() (or the end of PlayDelayed's delay) for the clip's length of real time, while enabled and active.
+        // Playing from Play() (or the end of PlayDelayed's delay) for the clip's length in the host's unscaled time, while enabled and active.
         public bool isPlaying => live && !double.IsNaN(start) && !(clip is null) && (loop || Time.unscaledTimeD < start + clip.length);
         public void Play() { if (live) start = Time.unscaledTimeD; }
         public void PlayDelayed(float delay) { if (live) start = Time.unscaledTimeD + delay; }
@@ -104,7 +98,6 @@ namespace UnityEngine
         }
         // No simulation: a body sleeps only after Sleep() (host: "the ball has stopped"), until woken (velocity set, force added).
         public void Sleep() { v = av = Vector3.zero; sleeping = true; }
-        public void WakeUp() { sleeping = false; }
         public bool IsSleeping() => sleeping;
     }
 
@@ -113,8 +106,8 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
     }
-    public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
-    public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
+    public class BoxCollider : Collider { }
+    public class SphereCollider : Collider { }
     public class MeshCollider : Collider { }
 
     public class Collision
@@ -143,7 +136,6 @@ namespace UnityEngine
             get { if (!instanced) { shared = shared is null ? new Material() : new Material(shared); instanced = true; } return shared; }
             set { shared = value; instanced = true; }
         }
-        public Material sharedMaterial { get => shared; set { shared = value; instanced = false; } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }

@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Host
     {
         // Destroys every object (DontDestroyOnLoad ones and prefabs too, no messages sent); clears PlayerPrefs, Input, time
-        // (Time.time = 0, timeScale = 1), Screen, Physics.gravity, scenes and builders, Photon state (incl. sent RPCs and prefabs)
+        // (Time.time = 0, timeScale = 1), Physics.gravity, scenes, Photon state (incl. sent RPCs and prefabs)
         // and Ads state.
         public static void Reset()
         {
@@ -18,8 +18,6 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Input.Reset();
             Time.Reset();
-            Screen.Reset();
-            Application.Reset();
             Physics.gravity = new Vector3(0f, -9.81f, 0f);
             SceneManager.Reset();
             PhotonNetwork.Reset();
@@ -112,8 +110,5 @@ namespace UnityEngine
 
         // The build list (index = position). The active scene becomes the first one (without loading it) until a scene is loaded.
         public static void SetScenes(params string[] buildOrder) => SceneManager.SetBuild(buildOrder);
-
-        // Runs build() each time scene `name` loads (after the previous scene's objects are destroyed).
-        public static void OnSceneLoad(string name, Action build) { SceneManager.builders[name] = build; }
     }
 }

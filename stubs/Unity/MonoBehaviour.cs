@@ -25,8 +25,6 @@ namespace UnityEngine
             return Engine.Start(this, e, methodName);
         }
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.method == methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
 
         // Runs after `time` seconds of game time, in the Invoke phase of a later frame (time 0: the next frame).

@@ -25,18 +25,14 @@ public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffer
 public class PhotonPlayer
 {
     public readonly int ID;
-    public readonly bool isLocal;
-    public string NickName;
-    public PhotonPlayer(bool isLocal, int actorID, string name) { this.isLocal = isLocal; ID = actorID; NickName = name; }
+    public PhotonPlayer(int actorID) { ID = actorID; }
     public static PhotonPlayer Find(int ID) => PhotonNetwork.playerList.FirstOrDefault(p => p.ID == ID);
-    public override string ToString() => $"#{ID:00} '{NickName}'";
 }
 
 public struct PhotonMessageInfo
 {
-    public readonly PhotonPlayer sender;
     public readonly PhotonView photonView;
-    public PhotonMessageInfo(PhotonPlayer player, int timestamp, PhotonView view) { sender = player; photonView = view; }
+    public PhotonMessageInfo(PhotonPlayer player, int timestamp, PhotonView view) { photonView = view; }
 }
 
 public class PhotonStream
@@ -47,8 +43,6 @@ public class PhotonStream
     // Host: a writing stream collects what SendNext gets (read it with ToArray); a reading stream hands out data in order.
     public PhotonStream(bool isWriting, params object[] data) { write = isWriting; this.data = new List<object>(data ?? Array.Empty<object>()); }
     public bool isWriting => write;
-    public bool isReading => !write;
-    public int Count => data.Count;
     public void SendNext(object obj) { if (write) data.Add(obj); else Debug.LogError("Error: you cannot write/send to this stream as it's not writing."); }
     public object ReceiveNext()
     {
@@ -63,7 +57,6 @@ public class PhotonView : Photon.MonoBehaviour
 {
     public int viewID;
     public int ownerId;
-    public object[] instantiationData;
 
     // Host: RPCs sent to other players (targets All*, Others*), in order.
     public static readonly List<(string method, object[] args)> sentToOthers = new List<(string method, object[] args)>();
@@ -121,7 +114,7 @@ public class PhotonView : Photon.MonoBehaviour
 public static class PhotonNetwork
 {
     internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-    static readonly PhotonPlayer local = new PhotonPlayer(true, 1, "");
+    static readonly PhotonPlayer local = new PhotonPlayer(1);
     static int lastViewId;
 
     public static PhotonPlayer player => local;
@@ -131,8 +124,7 @@ public static class PhotonNetwork
 
     // Copies the prefab registered under that name (Host.RegisterPrefab); its PhotonViews get new view IDs and the local owner
     // before their Awake runs, then OnPhotonInstantiate(PhotonMessageInfo) is sent to its scripts.
-    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group) => Instantiate(prefabName, position, rotation, group, null);
-    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data)
+    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
     {
         if (!prefabs.TryGetValue(prefabName, out var prefab) || prefab == null)
         {
@@ -140,14 +132,14 @@ public static class PhotonNetwork
             return null;
         }
         var views = prefab.GetComponentsInChildren<PhotonView>(true);
-        var saved = views.Select(v => (v.viewID, v.ownerId, v.instantiationData)).ToArray();
-        foreach (var v in views) { v.viewID = local.ID * 1000 + ++lastViewId; v.ownerId = local.ID; v.instantiationData = data; }
+        var saved = views.Select(v => (v.viewID, v.ownerId)).ToArray();
+        foreach (var v in views) { v.viewID = local.ID * 1000 + ++lastViewId; v.ownerId = local.ID; }
         GameObject go;
         try { go = UnityEngine.Object.Instantiate(prefab, position, rotation); }
         finally
         {
             for (int i = 0; i < views.Length; i++)
-                (views[i].viewID, views[i].ownerId, views[i].instantiationData) = saved[i];
+                (views[i].viewID, views[i].ownerId) = saved[i];
         }
         var info = new PhotonMessageInfo(local, 0, go.GetComponent<PhotonView>());
         Host.Send(go, "OnPhotonInstantiate", info);
@@ -162,6 +154,5 @@ public static class PhotonNetwork
         prefabs.Clear();
         PhotonView.sentToOthers.Clear();
         lastViewId = 0;
-        local.NickName = "";
     }
 }

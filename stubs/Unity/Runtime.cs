@@ -7,24 +7,19 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float dt, udt;
+        internal static float dt;
         internal static int frames;
         internal static double timeD, unscaledTimeD;
         static float scale = 1f;
 
         public static float time => (float)timeD;
-        public static double timeAsDouble => timeD;
         public static float deltaTime => dt;
-        public static float unscaledTime => (float)unscaledTimeD;
-        public static float unscaledDeltaTime => udt;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
-        public static int frameCount => frames;
 
         internal static void Advance(float step)
         {
             frames++;
-            udt = step;
             dt = step * scale;
             timeD += dt;
             unscaledTimeD += step;
@@ -32,7 +27,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeD = unscaledTimeD = 0;
-            dt = udt = 0f; frames = 0; scale = 1f; fixedDeltaTime = 0.02f;
+            dt = 0f; frames = 0; scale = 1f; fixedDeltaTime = 0.02f;
         }
     }
 
@@ -40,7 +35,7 @@ namespace UnityEngine
     {
         static Vector3 mouse;
         static readonly bool[] buttons = new bool[3], down = new bool[3], up = new bool[3];
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
         static readonly HashSet<string> vbuttons = new HashSet<string>(), vDown = new HashSet<string>(), vUp = new HashSet<string>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
@@ -48,10 +43,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => buttons[button];
         public static bool GetMouseButtonDown(int button) => down[button];
         public static bool GetMouseButtonUp(int button) => up[button];
-        public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
-        public static bool GetButton(string buttonName) => vbuttons.Contains(buttonName);
         public static bool GetButtonDown(string buttonName) => vDown.Contains(buttonName);
         public static bool GetButtonUp(string buttonName) => vUp.Contains(buttonName);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
@@ -66,7 +58,7 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool isDown)
         {
             if (isDown ? !keys.Add(key) : !keys.Remove(key)) return;
-            (isDown ? keysDown : keysUp).Add(key);
+            if (isDown) keysDown.Add(key);
         }
         public static void SetButton(string name, bool isDown)
         {
@@ -78,7 +70,7 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             for (int i = 0; i < 3; i++) down[i] = up[i] = false;
-            keysDown.Clear(); keysUp.Clear(); vDown.Clear(); vUp.Clear();
+            keysDown.Clear(); vDown.Clear(); vUp.Clear();
         }
         internal static void Reset()
         {
@@ -92,14 +84,9 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, object> data = new Dictionary<string, object>();
         public static void SetInt(string key, int value) { data[key] = value; }
-        public static void SetFloat(string key, float value) { data[key] = value; }
         public static void SetString(string key, string value) { data[key] = value ?? ""; }
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => data.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => data.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => data.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static int GetInt(string key) => data.TryGetValue(key, out var v) && v is int i ? i : 0;
+        public static string GetString(string key) => data.TryGetValue(key, out var v) && v is string s ? s : "";
         public static bool HasKey(string key) => data.ContainsKey(key);
         public static void DeleteKey(string key) { data.Remove(key); }
         public static void DeleteAll() { data.Clear(); }
@@ -111,24 +98,19 @@ namespace UnityEngine
         static bool On => Environment.GetEnvironmentVariable("UNITY_LOG") == "1";
         static void Write(string kind, object message) { if (On) Console.WriteLine(kind + (message ?? "Null")); }
         public static void Log(object message) => Write("", message);
-        public static void LogWarning(object message) => Write("Warning: ", message);
         public static void LogError(object message) => Write("Error: ", message);
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
-        public static int height { get; private set; } = 1080;
-        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; } // host
-        internal static void Reset() { width = 1920; height = 1080; }
+        public static int width => 1920;
+        public static int height => 1080;
     }
 
     public static class Application
     {
-        public static bool quitRequested { get; private set; } // host: Quit() was called
-        public static void Quit() { quitRequested = true; }
-        internal static void Reset() { quitRequested = false; }
+        public static void Quit() { }
     }
 
     public static class Physics
@@ -138,26 +120,16 @@ namespace UnityEngine
 
     public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-        Mouse0 = 323, Mouse1, Mouse2
-    }
+    public enum KeyCode { Space = 32 }
 
     public class SerializeField : Attribute { }
     public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     // AddComponent adds the required components first.
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
 }

@@ -1,7 +1,6 @@
 // Stands in for UnityEngine.SceneManagement (SceneManager, Scene) and UnityEngine.AsyncOperation. Scenes are the names the host
-// gives (Host.SetScenes) plus optional builders (Host.OnSceneLoad). LoadScene takes effect at the end of the current frame (or
-// the start of the next one); LoadSceneAsync reports progress 0.3, 0.6, 0.9 over three frames, then loads in the fourth.
-using System;
+// gives (Host.SetScenes). LoadScene takes effect at the end of the current frame (or the start of the next one);
+// LoadSceneAsync reports progress 0.3, 0.6, 0.9 over three frames, then loads in the fourth.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -28,7 +27,6 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static readonly List<string> build = new List<string>();
-        internal static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static readonly List<AsyncOperation> ops = new List<AsyncOperation>();
         static Scene active = new Scene { n = "", i = -1 };
         static Scene? pending;
@@ -87,13 +85,12 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        // Destroys every object not kept by DontDestroyOnLoad (OnDisable/OnDestroy sent), then runs the scene's builder.
+        // Destroys every object not kept by DontDestroyOnLoad (OnDisable/OnDestroy sent).
         static void Load(Scene s)
         {
             foreach (var g in Engine.objects.ToArray())
                 if (!g.destroyed && g.transform.parentT is null && !g.dontDestroy) Engine.DestroyNow(g);
             active = s;
-            if (builders.TryGetValue(s.name, out var build)) build();
         }
 
         internal static void SetBuild(string[] names)
@@ -105,7 +102,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Reset()
         {
-            build.Clear(); builders.Clear(); ops.Clear(); pending = null;
+            build.Clear(); ops.Clear(); pending = null;
             active = new Scene { n = "", i = -1 };
         }
     }

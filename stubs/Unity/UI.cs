@@ -81,17 +81,15 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
-        [SerializeField] float m_MinValue, m_MaxValue = 1f, m_Value;
+        [SerializeField] float m_Value;
         public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
-        // Clamped to [minValue, maxValue]; a change calls onValueChanged.
+        // Clamped to Unity's default range [0, 1]; a change calls onValueChanged.
         public virtual float value
         {
             get => m_Value;
             set
             {
-                float v = Mathf.Clamp(value, Math.Min(m_MinValue, m_MaxValue), Math.Max(m_MinValue, m_MaxValue));
+                float v = Mathf.Clamp01(value);
                 if (m_Value == v) return;
                 m_Value = v;
                 onValueChanged.Invoke(v);
@@ -99,14 +97,14 @@ namespace UnityEngine.UI
         }
     }
 
-    // As Unity's: a toggle turned on switches the others of its group off; a group without allowSwitchOff keeps one on.
+    // As Unity's: a toggle turned on switches the others of its group off; a group keeps one on.
     public class Toggle : Selectable
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         [SerializeField] ToggleGroup m_Group;
         [SerializeField] bool m_IsOn;
-        public ToggleGroup group { get => m_Group; set => SetToggleGroup(value, true); }
+        public ToggleGroup group { get => m_Group; set { SetToggleGroup(value); m_Group = value; } }
         public bool isOn
         {
             get => m_IsOn;
@@ -115,17 +113,16 @@ namespace UnityEngine.UI
                 if (m_IsOn == value) return;
                 m_IsOn = value;
                 if (!(m_Group is null) && m_Group.isActiveAndEnabled && IsActive())
-                    if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff)) { m_IsOn = true; m_Group.NotifyToggleOn(this); }
+                    if (m_IsOn || !m_Group.AnyTogglesOn()) { m_IsOn = true; m_Group.NotifyToggleOn(this); }
                 onValueChanged.Invoke(m_IsOn);
             }
         }
-        protected override void OnEnable() => SetToggleGroup(m_Group, false);
-        protected override void OnDisable() => SetToggleGroup(null, false);
+        protected override void OnEnable() => SetToggleGroup(m_Group);
+        protected override void OnDisable() => SetToggleGroup(null);
 
-        void SetToggleGroup(ToggleGroup g, bool setMember)
+        void SetToggleGroup(ToggleGroup g)
         {
             if (!(m_Group is null)) m_Group.toggles.Remove(this);
-            if (setMember) m_Group = g;
             if (!(g is null) && IsActive() && !g.toggles.Contains(this)) g.toggles.Add(this);
             if (!(g is null) && m_IsOn && IsActive()) g.NotifyToggleOn(this);
         }
@@ -133,7 +130,6 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        public bool allowSwitchOff;
         [NonSerialized] internal readonly List<Toggle> toggles = new List<Toggle>();
         public void NotifyToggleOn(Toggle toggle) { foreach (var t in toggles.ToArray()) if (t != (object)toggle) t.isOn = false; }
         public bool AnyTogglesOn() => toggles.Exists(t => t.isOn);

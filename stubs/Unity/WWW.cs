@@ -20,14 +20,12 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<Task> inFlight = new List<Task>();
-        readonly Task<(byte[] body, string error)> task;
+        readonly Task<byte[]> task;
         Texture2D tex;
 
-        public string url { get; }
         public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             task = Send(Redirect(url), form);
             inFlight.Add(task);
         }
@@ -47,18 +45,17 @@ namespace UnityEngine
             return new UriBuilder(u) { Scheme = b.Scheme, Host = b.Host, Port = b.Port }.Uri.AbsoluteUri;
         }
 
-        static async Task<(byte[], string)> Send(string url, WWWForm form)
+        static async Task<byte[]> Send(string url, WWWForm form)
         {
             try
             {
                 using var resp = form == null ? await client.GetAsync(url).ConfigureAwait(false)
                     : await client.PostAsync(url, new FormUrlEncodedContent(form.fields)).ConfigureAwait(false);
-                byte[] body = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                return (body, resp.IsSuccessStatusCode ? null : $"{(int)resp.StatusCode} {resp.ReasonPhrase}");
+                return await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                return (Array.Empty<byte>(), e.Message);
+                return Array.Empty<byte>();
             }
         }
 
@@ -71,14 +68,13 @@ namespace UnityEngine
             Debug.LogError("You are trying to load data from a www stream which has not completed the download yet.\nYou need to yield the download or wait until isDone returns true.");
             return false;
         }
-        public string text => Ready() ? Encoding.UTF8.GetString(task.Result.body) : "";
-        public string error => isDone ? task.Result.error : null;
+        public string text => Ready() ? Encoding.UTF8.GetString(task.Result) : "";
         public Texture2D texture
         {
             get
             {
                 if (!Ready()) return new Texture2D(8, 8);
-                if (tex is null) { tex = new Texture2D(2, 2); tex.LoadImage(task.Result.body); }
+                if (tex is null) { tex = new Texture2D(2, 2); tex.LoadImage(task.Result); }
                 return tex;
             }
         }

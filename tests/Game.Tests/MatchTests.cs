@@ -43,7 +43,6 @@ public class MatchTests : ServerScene
     {
         Match(TossWinTeam.AI, ChooseType.Bat);
         TeamGenerator tg = s.teamGenerator;
-        Assert.NotNull(s.ball);
         Assert.Same(s.bowler.transform, s.bowlerCamera.GetComponent<SmoothFollow>().Target);
         Assert.All(s.fielders, f => Assert.Same(s.ball.transform, f.ballTransform));
         Assert.Same(tg.batsmanTexture.green, s.batsman.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture);

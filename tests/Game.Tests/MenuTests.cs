@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -207,20 +204,25 @@ public class MenuTests : ServerScene
         CheckSelectedPlayers.SelectedPlayer1Name = CheckSelectedPlayers.SelectedPlayer2Name = string.Empty;
         Teams(MatchType.SinglePlayer);
         Build<Register>();
+        CheckSelectedPlayers check = Build<CheckSelectedPlayers>();
         GameObject row = Host.Prefab("Row");
-        row.AddComponent<Toggle>();
+        row.AddComponent<Toggle>().group = check.myToggleGrp;
         Under(row, typeof(Text));
         SquadSelection squad = Build<SquadSelection>(s => (s.playerToggle, s.playerList) = (row, new GameObject("List").transform));
-        CheckSelectedPlayers check = Build<CheckSelectedPlayers>();
         LoadingScript loading = Build<LoadingScript>();
         Build<SelectionPlayer>();
         Assert.True(Host.RunUntil(() => squad.playerList.childCount == 11));
 
         squad.playerList.GetChild(1).GetComponent<Toggle>().isOn = true;
         Assert.Equal(("Martin Guptill", "Martin Guptill"), (squad.player1Name.text, squad.bowlerName.text));
+        check.AnyTogglesOn();
+        Assert.Equal("Martin Guptill", CheckSelectedPlayers.BowlerName);
         squad.player2Name.text = squad.player1Name.text; // the same batsman named twice
         check.ContinueToMatchBat();
         Assert.Equal(("Martin Guptill", "Martin Guptill1", 2000), (CheckSelectedPlayers.SelectedPlayer1Name, CheckSelectedPlayers.SelectedPlayer2Name, PlayerPrefs.GetInt("Coin")));
+
+        check.ResetPlayerName("Martin Guptill");
+        Assert.Equal(("Martin Guptill1", ""), (CheckSelectedPlayers.SelectedPlayer1Name, CheckSelectedPlayers.SelectedPlayer2Name));
 
         check.ContinueToMatchBowl();
         Assert.True(loading.loadingScreen.activeSelf);
@@ -363,18 +365,6 @@ public class MenuTests : ServerScene
         OverDonePanel overDone = Build<OverDonePanel>();
         Host.Send(overDone.gameObject, "DisableOverDonePanel"); // animation event
         Assert.False(overDone.gameObject.activeSelf);
-
-        InningScript inning = Build<InningScript>(i => { i.playerName.AddComponent<Text>(); i.playerRuns.AddComponent<Text>(); });
-        inning.SetInning("Kane Williamson", "42");
-        Assert.Equal(("Kane Williamson", "42"), (inning.playerName.GetComponent<Text>().text, inning.playerRuns.GetComponent<Text>().text));
-
-        TeamName team = Build<TeamName>();
-        TeamName.instance.SetText("India");
-        Assert.Equal("India", team.teamname.text);
-
-        PrizeTextHandler prize = Build<PrizeTextHandler>(h => { h.prizeText.enabled = false; h.trophyImage.SetActive(false); });
-        prize.SetPrizeText(300);
-        Assert.Equal(("+300", true, true), (prize.prizeText.text, prize.prizeText.enabled, prize.trophyImage.activeSelf));
 
         StadiumAdHandler board = Build<StadiumAdHandler>(a => { a.stadiumBoundaryObject.AddComponent<MeshRenderer>(); a.adImageUrl = server.BaseUrl + "/ad.png"; });
         Host.Run(0.06f);

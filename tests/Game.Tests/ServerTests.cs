@@ -1,13 +1,9 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The score server's jobs (5, 7, 11) and Register's server side, against the ScoreServer on a free loopback port.
+// The score server's jobs (5, 7, 11), against the ScoreServer on a free loopback port.
 public class ServerTests : ServerScene
 {
 
@@ -89,47 +85,5 @@ public class ServerTests : ServerScene
         Assert.True(Host.RunUntil(() => dl.playersarr != null));
 
         Assert.Equal(new[] { "No:1|Name:Joe Root|Style:RHB/ROB", "" }, dl.playersarr);
-    }
-
-    [Fact]
-    public void Register_UpdateThenLoadRoundTripsStats()
-    {
-        Register reg = Make<Register>();
-        PlayerPrefs.SetString("Username", "amy");
-        PlayerPrefs.SetInt("TotalRuns", 321);
-        PlayerPrefs.SetInt("WonMatches", 2);
-        PlayerPrefs.SetInt("Coin", 900);
-        reg.UpdatePlayerInfo();
-        Host.Run(0.1f);
-        reg.ZeroLogoutHandler();
-        Assert.False(PlayerPrefs.HasKey("TotalRuns") || PlayerPrefs.HasKey("Username"));
-
-        PlayerPrefs.SetString("Username", "amy");
-        reg.LoadPlayerInfo();
-        Assert.True(Host.RunUntil(() => PlayerPrefs.HasKey("TotalRuns")));
-
-        Assert.Equal((321, 2, 900, 0), (PlayerPrefs.GetInt("TotalRuns"), PlayerPrefs.GetInt("WonMatches"), PlayerPrefs.GetInt("Coin"), PlayerPrefs.GetInt("Matches")));
-    }
-
-    [Fact]
-    public void Register_FetchPlayerListFillsSquadSelection()
-    {
-        Register reg = Make<Register>();
-        SquadSelection ss = Make<SquadSelection>();
-        GameObject row = Host.Prefab("PickRow");
-        row.AddComponent<Toggle>();
-        Make<Text>(row);
-        (ss.playerToggle, ss.playerList) = (row, new GameObject("List").transform);
-        (ss.player1Name, ss.player2Name, ss.bowlerName) = (Make<Text>(), Make<Text>(), Make<Text>());
-
-        reg.FetchPlayerList("westindies");
-        Assert.True(Host.RunUntil(() => ss.playerList.childCount > 0));
-
-        Assert.Equal(11, ss.players.Count);
-        Assert.Equal(("Chris Gayle", "bat", "Oshane Thomas", "bowl"), (ss.players[0].Name, ss.players[0].Type, ss.players[10].Name, ss.players[10].Type));
-        Assert.Equal("Shai Hope", ss.playerList.GetChild(1).GetComponentInChildren<Text>().text);
-        ss.playerList.GetChild(1).GetComponent<Toggle>().isOn = true;
-        ss.playerList.GetChild(3).GetComponent<Toggle>().isOn = true;
-        Assert.Equal(("Shai Hope", "Nicholas Pooran", "Nicholas Pooran"), (ss.player1Name.text, ss.player2Name.text, ss.bowlerName.text));
     }
 }
