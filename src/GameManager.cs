@@ -275,7 +275,7 @@ public class GameManager : MonoBehaviour
             }
             if (wickets >= 3) AddStat(wickets >= 5 ? "5Wicket" : "3Wicket", 1);
             AddStat("Maiden", OverManager.instance.maidens);
-            AddStat("Hattrick", OverManager.instance.isHattrick ? 1 : 0);
+            if (OverManager.instance.isHattrick) AddStat("Hattrick", 1);
         }
     }
 
