@@ -359,7 +359,7 @@ public static class MatchScene
         (o.keeper.stamp1, o.keeper.stamp2, o.keeper.stamp3) = (o.stumps[0].GetComponent<BoxCollider>(), o.stumps[1].GetComponent<BoxCollider>(), o.stumps[2].GetComponent<BoxCollider>());
         Obj("Hand", keeper.transform, null, new Vector3(44f, -12.5f, 61.6f)).AddComponent<HandPosition>();
         o.keeperLeg = Trigger<KeeperLegCollider>("LegCollider", keeper.transform, new Vector3(44f, -13.16f, 61.2f));
-        o.keeperLeg.mainStamp = o.stumps[1].transform;
+        (o.keeperLeg.mainStamp, o.keeperLeg.state) = (o.stumps[1].transform, KeeperAnimState.GroundPick);
         Trigger<KeeperCatchCollider>("CatchCollider", keeper.transform, new Vector3(44f, -12.5f, 61.2f));
         Trigger<KeeperJumpCollider>("JumpCollider", keeper.transform, new Vector3(44f, -11.5f, 61.2f)).animState = KeeperAnimState.JumpUp;
         o.keeperTrigger = Trigger<WicketKeeperTrigger>("KeeperTrigger", null, new Vector3(44f, -13f, 60f));
@@ -387,7 +387,7 @@ public static class MatchScene
             {
                 GameObject c = Obj(t.Name, f.transform, null, pos);
                 c.AddComponent<BoxCollider>().isTrigger = true;
-                c.AddComponent(t);
+                if (c.AddComponent(t) is FielderSlideForwardCollider slide) slide.state = FielderAnimState.Catch;
             }
         }
         Fielder At(FielderPosition p) => o.fielders[(int)p];

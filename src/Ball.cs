@@ -215,11 +215,14 @@ public class Ball : Photon.MonoBehaviour
         }
     }
 
-    // over the boundary: a six, or a four if it touched the ground (UmpireManager)
+    // over the boundary: a four if it touched the ground, else a six; the crowd's cameras flash
     void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Boundary"))
-            UmpireManager.instance.PlayState(UmpireState.Six);
+        {
+            UmpireManager.instance.PlayState(IsGroundTouch ? UmpireState.Four : UmpireState.Six);
+            CameraFlashManager.instance.Flash = true;
+        }
     }
 
     public bool IsWatchable

@@ -514,6 +514,7 @@ public class Batsman : Photon.MonoBehaviour
             {
                 Player2Name = SquadManager.instance.players2[iBat].Name;
             }
+            GetStrikerBatsman();
         }
     }
     #endregion

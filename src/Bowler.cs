@@ -100,6 +100,8 @@ public class Bowler : MonoBehaviour
 
         Batsman.instance.PlayerCanPlayShot = true;
         Batsman.instance.PlayerPlayedShot = false;
+        // the over's sixth legal ball ends it (a wide or no-ball clears this in OverWrapped)
+        OverManager.instance.isOverChanged = OverManager.instance.balls == 5;
         WicketKeeperTrigger.instance.IsColliderActive = true;
         WideColliderManager.instance.IsActive = true;
         StampManager.instance.IsActive = true;

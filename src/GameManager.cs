@@ -58,7 +58,15 @@ public class GameManager : MonoBehaviour
     // the teams are set (TeamGenerator): everyone in place for the first ball
     void Start()
     {
-        Invoke("ResetEverything", 0.1f);
+        Invoke("FirstBall", 0.1f);
+    }
+
+    // the first ball: a computer batting first bats with its own squad (Batsman.Start took the player's openers)
+    void FirstBall()
+    {
+        Batsman.instance.OnInningChange();
+        Batsman.instance.GetStrikerBatsman();
+        ResetEverything();
     }
 
     public void ResetEverything()
@@ -100,6 +108,7 @@ public class GameManager : MonoBehaviour
         // everyone back in place
         IsRunPanelActive = false;
         Batsman.instance.ResetEverything();
+        BatsmanMovementController.instance.ResetPosition();
         AIBatsman.instance.IsAiColliderActive = AIManager.instance.IsBattingAI;
         OpponentBatsman.instance.ResetEverything();
         foreach (Fielder fielder in FindObjectsOfType<Fielder>())
@@ -107,10 +116,12 @@ public class GameManager : MonoBehaviour
             fielder.ResetEverything();
         }
         WicketKeeperAnim.instance.ResetEverything();
+        WicketKeeper.instance.ResetEverything();
         Ball.instance.ResetAllInvoke();
         UmpireManager.instance.AnimationPlayed = false;
         CameraManager.instance.SetActiveCamera(Cameras.MainCamera);
         CameraMovement.instance.ResetEverything();
+        CameraFlashManager.instance.Flash = false;
         StaticCamera.instance.ui.SetActive(true);
         WideColliderManager.instance.IsActive = false;
         StampManager.instance.IsActive = false;
@@ -121,16 +132,23 @@ public class GameManager : MonoBehaviour
             stamp.ResetPosition();
         }
 
-        // the overs or the batsmen used up (Batsman.GetNextBatsman has two more in a 2-over match, three in a 5-over one), or the
-        // target passed: the innings is over
-        int overs = PlayerPrefs.GetInt("Over");
-        if (OverManager.instance.overs == overs || WicketManager.instance.Wicket == (overs == 2 ? 2 : 3) || isSecondInning && RunManager.instance.Run > firstInningRuns)
+        // the overs or the batsmen used up, or the target passed: the innings is over
+        if (OverManager.instance.overs == PlayerPrefs.GetInt("Over") || AllOut || isSecondInning && RunManager.instance.Run > firstInningRuns)
         {
             InningChange();
         }
         else
         {
             Bowler.instance.SetAllToDefault();
+        }
+    }
+
+    // the batsmen used up: Batsman.GetNextBatsman has two more in a 2-over match, three in a 5-over one
+    bool AllOut
+    {
+        get
+        {
+            return WicketManager.instance.Wicket == (PlayerPrefs.GetInt("Over") == 2 ? 2 : 3);
         }
     }
 
@@ -145,6 +163,12 @@ public class GameManager : MonoBehaviour
     {
         if (!nextBatsmanPanel.activeSelf)
         {
+            // the last wicket: nobody comes in, play on to the innings change
+            if (AllOut)
+            {
+                Time.timeScale = 1;
+                return;
+            }
             nextBatsmanPanel.SetActive(true);
             return;
         }

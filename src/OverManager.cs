@@ -18,7 +18,7 @@ public class OverManager : MonoBehaviour
     public int maidens;
     public bool isHattrick;
 
-    // the last ball done ended an over
+    // the ball in play or the last ball done ends an over
     public bool isOverChanged;
 
     // wickets on consecutive balls, and the ball the last one fell on

@@ -129,16 +129,20 @@ public class FieldTests
         Match(ChooseType.Bat);
         Assert.True(s.ai.IsBowlerAI);
         float x = s.batsman.transform.position.x;
+        void Shuffle(float seconds)
+        {
+            Input.mousePosition = new Vector3(900f, 300f, 0f);
+            Input.SetMouseButton(0, true);
+            Host.Frame();
+            Input.mousePosition = new Vector3(960f, 300f, 0f);
+            Host.Run(seconds);
+            Input.SetMouseButton(0, false);
+            Host.Frame();
+        }
 
         // the batsman shuffles across during the run-up: the delivery waits for him
         Host.Run(1f);
-        Input.mousePosition = new Vector3(900f, 300f, 0f);
-        Input.SetMouseButton(0, true);
-        Host.Frame();
-        Input.mousePosition = new Vector3(960f, 300f, 0f);
-        Host.Run(1.5f);
-        Input.SetMouseButton(0, false);
-        Host.Frame();
+        Shuffle(1.5f);
         Assert.True(s.batsman.transform.position.x > x + 1f);
         Assert.NotNull(s.ball.transform.parent);
 
@@ -146,6 +150,12 @@ public class FieldTests
         Assert.True(s.bowler.isAIBowlPosSelected);
         Assert.Equal((SlicePosition)(3 * Marker.Yi + Marker.Xi), Marker.slicePosition);
         Heads(s.ball.transform.position, BallBody.velocity, Marker.transform.position);
+
+        // the next ball: he shuffles from his place again
+        Host.Trigger(s.keeperTrigger, s.ball);
+        Assert.True(Host.RunUntil(() => s.ball.transform.parent != null && s.bowler.CanBowl));
+        Shuffle(0.02f);
+        Assert.Equal(x + 0.15f, s.batsman.transform.position.x, 3);
     }
 
     [Fact]
@@ -171,7 +181,7 @@ public class FieldTests
         Assert.Contains(Anim(f).GetInteger("iState"), new[] { (int)FielderAnimState.PickUp, (int)FielderAnimState.BigPickUp });
         Assert.Same(f.transform, s.batsmanCamera.GetComponent<SmoothFollow>().Target);
 
-        // animation events: the ball in the hand, then thrown to the keeper, who goes up to the stumps
+        // animation events: the ball in the hand, then thrown to the keeper, who goes up to the stumps and takes it
         Host.Send(f.gameObject, "PickUpBallAnimEvent");
         Assert.Same(f.GetComponentInChildren<HandPosition>().transform, s.ball.transform.parent);
         Host.Send(f.gameObject, "BallThrowToWicketKeeper");
@@ -179,6 +189,9 @@ public class FieldTests
         Heads(s.ball.transform.position, BallBody.velocity, s.keeperLeg.transform.position);
         Assert.Equal(s.keeper.nearStampPosition.position, s.keeper.transform.position);
         Assert.False(s.keeperTrigger.triggerCollider.enabled);
+        Host.Run(1.5f);
+        Host.Trigger(s.keeper.GetComponentInChildren<KeeperCatchCollider>(), s.ball);
+        Assert.Same(s.keeper.GetComponentInChildren<HandPosition>().transform, s.ball.transform.parent);
 
         // another fielder holds a catch: out
         Host.Run(9f);
@@ -218,6 +231,12 @@ public class FieldTests
         Assert.Equal(1, s.wickets.Wicket);
         Host.Run(2f);
         Assert.All(s.stumps, x => Assert.True(x.GetComponent<Rigidbody>().isKinematic));
+
+        // a later ball taken high: in his hand
+        Assert.True(Host.RunUntil(() => s.bowler.CanBowl, 12f));
+        PlayerBowls();
+        Host.Trigger(s.keeper.GetComponentInChildren<KeeperJumpCollider>(), s.ball);
+        Assert.Same(s.keeper.GetComponentInChildren<HandPosition>().transform, s.ball.transform.parent);
     }
 
     [Fact]
@@ -227,7 +246,7 @@ public class FieldTests
         PlayerBowls();
         Host.Collide(s.stumps[1].gameObject, s.ball.gameObject);
         Host.Collide(s.bails[0].gameObject, s.ground);
-        Assert.Equal(1, s.wickets.Wicket);
+        Assert.Equal((1, "Green 3"), (s.wickets.Wicket, s.batsman.OnStrikeBatsman));
         Host.Run(0.3f);
         Assert.True(s.cameraManager.umpireCamera.enabled);
         Assert.False(s.mainCamera.enabled || s.batsmanCamera.enabled);
@@ -267,18 +286,18 @@ public class FieldTests
         Assert.True(s.mainCamera.enabled);
         Assert.False(s.batsmanCamera.enabled);
 
-        // over the boundary for six: the crowd's flashes, the umpire, then the stadium ad, then the next ball
+        // over the boundary for six: the crowd's flashes, the umpire, then the stadium ad, then the next ball with no flashes
+        bool Flashing() => Enumerable.Range(1, 4).Any(i => GameObject.Find("Flash" + i) != null);
         Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
-        CameraFlashManager.instance.Flash = true;
-        Host.Run(3.3f);
-        Assert.True(s.staticCamera.adView.activeSelf);
+        Assert.True(Host.RunUntil(Flashing, 3f));
+        Host.Run(0.12f);
+        Assert.False(Flashing());
+        Assert.True(Host.RunUntil(() => s.staticCamera.adView.activeSelf, 3.3f));
         Assert.False(s.controls.activeSelf || s.staticCamera.isUIActive);
         Host.Run(3f);
         Assert.False(s.staticCamera.adView.activeSelf);
         Assert.True(s.controls.activeSelf && s.staticCamera.isUIActive);
-        Assert.True(Host.RunUntil(() => Enumerable.Range(1, 4).Any(i => GameObject.Find("Flash" + i) != null), 10f));
-        Host.Run(0.12f);
-        Assert.DoesNotContain(Enumerable.Range(1, 4), i => GameObject.Find("Flash" + i) != null);
+        Assert.False(Host.RunUntil(Flashing, 3f));
 
         // the over-change view
         s.staticCamera.FielderExcercise();

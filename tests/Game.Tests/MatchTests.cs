@@ -50,6 +50,7 @@ public class MatchTests : ServerScene
         Assert.Same(tg.fielderDilScoopeTexture.blue, s.bowler.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture);
         Assert.Equal("PAK", s.teamName.text);
         Assert.True(s.ai.IsBattingAI && !s.ai.IsBowlerAI && !s.gameManager.IsFirstTeamPlayer);
+        Assert.Equal(("Green 1", "Green 2", "Green 1"), (s.batsman.Player1Name, s.batsman.Player2Name, s.batsman.OnStrikeBatsman));
         Assert.True(s.aiBatsman.GetComponent<BoxCollider>().enabled);
 
         s.gameManager.InningChange();
@@ -115,6 +116,7 @@ public class MatchTests : ServerScene
         Host.Collide(s.ball.gameObject, s.ground);
         Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
         Assert.Equal("4", s.runText.text);
+        Assert.True(s.umpire.GetComponents<AudioSource>()[(int)SoundManager.UmpireSounds.Four].isPlaying);
         Bowl();
         Shot(270f);
         Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
@@ -161,7 +163,11 @@ public class MatchTests : ServerScene
         Bowl();
         Shot(270f);
         Host.Trigger(s.ball, s.boundary.GetComponent<Collider>());
-        Dots(11);
+        Dots(4);
+        Bowl();
+        Host.Trigger(s.keeperLeg, s.ball);
+        Assert.True(Host.RunUntil(() => s.staticCamera.batsmanExcerciseView.activeSelf, 2f));
+        Dots(6);
         Bowl();
         Assert.Equal(("0", "0.0"), (s.runText.text, s.overText.text));
         Assert.True(s.ai.IsBattingAI && !s.ai.IsBowlerAI);
@@ -234,13 +240,15 @@ public class MatchTests : ServerScene
     public void Rule_Tie_BothSidesAllOutForNothing()
     {
         Match(TossWinTeam.Player, ChooseType.Bat);
-        for (int i = 0; i < 2; i++)
-        {
-            Bowl();
-            Bowled();
-            Assert.True(Host.RunUntil(() => s.nextBatsmanPanel.activeSelf));
-            s.nextBatsmanButton.onClick.Invoke();
-        }
+        Bowl();
+        Bowled();
+        Assert.True(Host.RunUntil(() => s.nextBatsmanPanel.activeSelf));
+        s.nextBatsmanButton.onClick.Invoke();
+        // the last wicket: no next-batsman panel, the game plays on to the innings change
+        Bowl();
+        Bowled();
+        Assert.True(Host.RunUntil(() => s.ai.IsBattingAI));
+        Assert.False(s.nextBatsmanPanel.activeSelf);
         for (int i = 0; i < 2; i++)
         {
             Bowl();
