@@ -20,6 +20,7 @@ public class CheckSelectedPlayers : MonoBehaviour {
 	void Awake () {
 		instance = this;
 		numberSelectedPlayer = 0;
+		SelectedPlayer1Name = SelectedPlayer2Name = string.Empty;
 	}
 
 	// Update is called once per frame

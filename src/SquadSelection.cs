@@ -23,27 +23,30 @@ public class SquadSelection : MonoBehaviour
 	// the squad that Register.FetchPlayerList fetched: one row per player
 	public void ShowPlayers()
 	{
+		bool forBowler = FindObjectOfType<SelectionPlayer>().bowlerSelection.activeSelf;
 		for (int i = 0; i < players.Count; i++)
 		{
 			GameObject row = Instantiate(playerToggle);
 			Toggle toggle = row.GetComponent<Toggle>();
 			row.GetComponentInChildren<Text>().text = players[i].Name;
-			toggle.onValueChanged.AddListener(isOn => PickPlayer(toggle));
+			toggle.group = forBowler ? CheckSelectedPlayers.instance.myToggleGrp : null;
+			toggle.onValueChanged.AddListener(isOn => PickPlayer(toggle, forBowler));
 			row.transform.SetParent(playerList);
 		}
 	}
 
-	// a row's toggle changed: a picked name goes to the first free batsman and is the bowler; an unpicked one leaves
-	void PickPlayer(Toggle row)
+	// a row's toggle changed: a picked name is the bowler in the bowler list, else goes to the first free batsman; an unpicked one leaves
+	void PickPlayer(Toggle row, bool forBowler)
 	{
 		string name = row.GetComponentInChildren<Text>().text;
 		if (row.isOn)
 		{
-			if (player1Name.text == string.Empty)
+			if (forBowler)
+				bowlerName.text = name;
+			else if (player1Name.text == string.Empty)
 				player1Name.text = name;
 			else if (player2Name.text == string.Empty)
 				player2Name.text = name;
-			bowlerName.text = name;
 		}
 		else
 		{

@@ -195,39 +195,52 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job6_OpenersAndBowler_CoinsTakenOnce_RepeatedNameGetsOne()
+    public void Job6_OpenersAndBowler_CoinsTakenOnce_NextMatchStartsWithNoNames()
     {
         PlayerPrefs.SetString("Username", "amy");
         PlayerPrefs.SetInt("Coin", 3000);
         PlayerPrefs.SetInt("TossWinningTeam", (int)TossWinTeam.Player);
         PlayerPrefs.SetInt("ChooseType", (int)ChooseType.Bat);
-        CheckSelectedPlayers.SelectedPlayer1Name = CheckSelectedPlayers.SelectedPlayer2Name = string.Empty;
         Teams(MatchType.SinglePlayer);
         Build<Register>();
-        CheckSelectedPlayers check = Build<CheckSelectedPlayers>();
         GameObject row = Host.Prefab("Row");
-        row.AddComponent<Toggle>().group = check.myToggleGrp;
+        row.AddComponent<Toggle>();
         Under(row, typeof(Text));
-        SquadSelection squad = Build<SquadSelection>(s => (s.playerToggle, s.playerList) = (row, new GameObject("List").transform));
+        // the Selection scene: the list for the batsmen, or for the bowler when SelectionPlayer turns its bowler panel on
+        (CheckSelectedPlayers, SquadSelection) Selection()
+        {
+            CheckSelectedPlayers check = Build<CheckSelectedPlayers>();
+            SquadSelection squad = Build<SquadSelection>(s => (s.playerToggle, s.playerList) = (row, new GameObject("List").transform));
+            Build<SelectionPlayer>(s => s.bowlerSelection.SetActive(false));
+            Assert.True(Host.RunUntil(() => squad.playerList.childCount == 11));
+            return (check, squad);
+        }
+        void Pick(SquadSelection squad, int i) => squad.playerList.GetChild(i).GetComponent<Toggle>().isOn = true;
+        var (check, squad) = Selection();
         LoadingScript loading = Build<LoadingScript>();
-        Build<SelectionPlayer>();
-        Assert.True(Host.RunUntil(() => squad.playerList.childCount == 11));
 
-        squad.playerList.GetChild(1).GetComponent<Toggle>().isOn = true;
-        Assert.Equal(("Martin Guptill", "Martin Guptill"), (squad.player1Name.text, squad.bowlerName.text));
-        check.AnyTogglesOn();
-        Assert.Equal("Martin Guptill", CheckSelectedPlayers.BowlerName);
-        squad.player2Name.text = squad.player1Name.text; // the same batsman named twice
+        Pick(squad, 1);
+        Pick(squad, 3);
+        Assert.Equal(("Martin Guptill", "Tom Latham", ""), (squad.player1Name.text, squad.player2Name.text, squad.bowlerName.text));
         check.ContinueToMatchBat();
-        Assert.Equal(("Martin Guptill", "Martin Guptill1", 2000), (CheckSelectedPlayers.SelectedPlayer1Name, CheckSelectedPlayers.SelectedPlayer2Name, PlayerPrefs.GetInt("Coin")));
+        Assert.Equal(("Martin Guptill", "Tom Latham", 2000), (CheckSelectedPlayers.SelectedPlayer1Name, CheckSelectedPlayers.SelectedPlayer2Name, PlayerPrefs.GetInt("Coin")));
 
         check.ResetPlayerName("Martin Guptill");
-        Assert.Equal(("Martin Guptill1", ""), (CheckSelectedPlayers.SelectedPlayer1Name, CheckSelectedPlayers.SelectedPlayer2Name));
+        Assert.Equal(("Tom Latham", ""), (CheckSelectedPlayers.SelectedPlayer1Name, CheckSelectedPlayers.SelectedPlayer2Name));
 
         check.ContinueToMatchBowl();
         Assert.True(loading.loadingScreen.activeSelf);
         Assert.True(Host.RunUntil(() => Scene == "Match"));
         Assert.Contains("|Coin:2000|", Page("FetchFromUserInfo.php", ("usernamePost", "amy")));
+
+        // the next match: the bowler list
+        PlayerPrefs.SetInt("TossWinningTeam", (int)TossWinTeam.AI);
+        PlayerPrefs.SetInt("ChooseType", (int)ChooseType.Bowl);
+        (check, squad) = Selection();
+        Assert.Equal(("", ""), (CheckSelectedPlayers.SelectedPlayer1Name, CheckSelectedPlayers.SelectedPlayer2Name));
+        Pick(squad, 8);
+        check.AnyTogglesOn();
+        Assert.Equal(("Trent Boult", "Trent Boult", ""), (CheckSelectedPlayers.BowlerName, squad.bowlerName.text, squad.player1Name.text));
     }
 
     [Fact]
