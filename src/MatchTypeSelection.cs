@@ -86,7 +86,7 @@ public class MatchTypeSelection : Photon.MonoBehaviour
         this.matchType = MatchType.SinglePlayer;
     }
 
-    public void MultiPlayerClick() { this.matchType = MatchType.MultiPlayer; }
+    public void MultiPlayerClick() { ChooseMatchType(MatchType.MultiPlayer); }
 
     public void TournamentClick()
     {

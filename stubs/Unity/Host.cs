@@ -108,6 +108,9 @@ namespace UnityEngine
         // Names a prefab for PhotonNetwork.Instantiate(name, ...).
         public static void RegisterPrefab(string name, GameObject prefab) { PhotonNetwork.prefabs[name] = prefab; }
 
+        // Makes the local player a client (ID 2) of a master client that is another player (ID 1), until Reset.
+        public static void PhotonClient() => PhotonNetwork.MakeClient();
+
         // The build list (index = position). The active scene becomes the first one (without loading it) until a scene is loaded.
         public static void SetScenes(params string[] buildOrder) => SceneManager.SetBuild(buildOrder);
     }

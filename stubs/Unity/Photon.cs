@@ -1,4 +1,5 @@
-// Stands in for Photon PUN classic (v1): the local player is alone in a room and is the master client (ID 1). RPCs run the
+// Stands in for Photon PUN classic (v1): the local player is alone in a room and is the master client (ID 1), or, after
+// Host.PhotonClient, a client (ID 2) of a master client that is another player (ID 1). RPCs run the
 // [PunRPC] method on the local view when the targets include the sender; those that reach others are kept in
 // PhotonView.sentToOthers. PhotonNetwork.Instantiate copies a prefab registered with Host.RegisterPrefab; LoadLevel goes through
 // SceneManager. PhotonStream is built by the host for OnPhotonSerializeView.
@@ -72,8 +73,8 @@ public class PhotonView : Photon.MonoBehaviour
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         parameters ??= Array.Empty<object>();
-        bool toOthers = target != PhotonTargets.MasterClient;
-        bool toMe = target != PhotonTargets.Others && target != PhotonTargets.OthersBuffered;
+        bool toOthers = target != PhotonTargets.MasterClient || !PhotonNetwork.isMasterClient;
+        bool toMe = target != PhotonTargets.Others && target != PhotonTargets.OthersBuffered && (target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient);
         if (toOthers) sentToOthers.Add((methodName, parameters));
         if (toMe) Execute(methodName, parameters);
     }
@@ -114,13 +115,13 @@ public class PhotonView : Photon.MonoBehaviour
 public static class PhotonNetwork
 {
     internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
-    static readonly PhotonPlayer local = new PhotonPlayer(1);
+    static PhotonPlayer local = new PhotonPlayer(1), master = local;
     static int lastViewId;
 
     public static PhotonPlayer player => local;
-    public static PhotonPlayer masterClient => local;
-    public static bool isMasterClient => true;
-    public static PhotonPlayer[] playerList => new[] { local };
+    public static PhotonPlayer masterClient => master;
+    public static bool isMasterClient => local == master;
+    public static PhotonPlayer[] playerList => local == master ? new[] { local } : new[] { master, local };
 
     // Copies the prefab registered under that name (Host.RegisterPrefab); its PhotonViews get new view IDs and the local owner
     // before their Awake runs, then OnPhotonInstantiate(PhotonMessageInfo) is sent to its scripts.
@@ -149,10 +150,13 @@ public static class PhotonNetwork
     public static void LoadLevel(string levelName) => SceneManager.LoadScene(levelName);
     public static void SendOutgoingCommands() { }
 
+    internal static void MakeClient() { master = new PhotonPlayer(1); local = new PhotonPlayer(2); }
+
     internal static void Reset()
     {
         prefabs.Clear();
         PhotonView.sentToOthers.Clear();
         lastViewId = 0;
+        local = master = new PhotonPlayer(1);
     }
 }

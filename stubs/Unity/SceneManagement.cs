@@ -77,7 +77,7 @@ namespace UnityEngine.SceneManagement
         {
             foreach (var op in ops.ToArray())
             {
-                if (op.steps < 3) { op.steps++; op.progress = 0.9f * op.steps / 3f; continue; }
+                if (op.steps < 3) { op.steps++; op.progress = 0.9f * (op.steps / 3f); continue; }
                 ops.Remove(op);
                 Load(op.scene);
                 op.isDone = true;

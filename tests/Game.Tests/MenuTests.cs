@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -74,7 +76,7 @@ public class MenuTests : ServerScene
         m.TournamentClick();
         Host.Frame();
         Assert.Equal(("TeamSelection", MatchType.Tournament), (Scene, m.matchType));
-        m.ChooseMatchType(MatchType.MultiPlayer);
+        m.MultiPlayerClick();
         Host.Frame();
         Assert.Equal("RoomCreation", Scene);
     }
@@ -122,6 +124,13 @@ public class MenuTests : ServerScene
         t.getClientReadyStates(new object[] { true, 3 }); // the client's RPC
         Host.Run(0.04f);
         Assert.Equal(("toss", 1, 3, 5), (Scene, PlayerPrefs.GetInt("Team"), PlayerPrefs.GetInt("OppTeam"), PlayerPrefs.GetInt("Over")));
+
+        Host.PhotonClient(); // the client's side: Select sends its team to the master
+        t = Teams(MatchType.MultiPlayer);
+        t.Next();
+        t.SelectClientCloth();
+        Assert.Equal((true, false, "getClientReadyStates", 1), (t.Select.gameObject.activeSelf, t.twoOver.gameObject.activeSelf,
+            PhotonView.sentToOthers.Last().method, ((object[])PhotonView.sentToOthers.Last().args.Single())[1]));
     }
 
     [Fact]
@@ -137,6 +146,8 @@ public class MenuTests : ServerScene
         Host.Run(0.04f);
         Assert.Equal("66%", l.progressTxt.text);
         Assert.Equal(0.667f, l.loadingBar.value, 3);
+        Host.Frame();
+        Assert.Equal("100%", l.progressTxt.text);
         Assert.True(Host.RunUntil(() => Scene == "toss"));
         Assert.Equal(5, PlayerPrefs.GetInt("Over"));
     }
@@ -366,9 +377,21 @@ public class MenuTests : ServerScene
         Host.Send(overDone.gameObject, "DisableOverDonePanel"); // animation event
         Assert.False(overDone.gameObject.activeSelf);
 
-        StadiumAdHandler board = Build<StadiumAdHandler>(a => { a.stadiumBoundaryObject.AddComponent<MeshRenderer>(); a.adImageUrl = server.BaseUrl + "/ad.png"; });
+        // StadiumAdHandler shows the picture (a 3x5 PNG) served at its URL, here by the test's own loopback server
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string adUrl = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        using HttpListener http = new HttpListener { Prefixes = { adUrl } };
+        http.Start();
+        http.GetContextAsync().ContinueWith(c => c.Result.Response.Close(Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAMAAAAFCAIAAAAPE8H1AAAAEElEQVR42mP4z8AAQQxEsgCEuw7yLe1LigAAAABJRU5ErkJggg=="), false));
+        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", null); // else the WWW stand-in sends it to the score server
+        StadiumAdHandler board = Build<StadiumAdHandler>(a => { a.stadiumBoundaryObject.AddComponent<MeshRenderer>(); a.adImageUrl = adUrl + "ad.png"; });
         Host.Run(0.06f);
-        Assert.IsType<Texture2D>(board.stadiumBoundaryObject.GetComponent<MeshRenderer>().material.mainTexture);
+        Environment.SetEnvironmentVariable("SCORE_SERVER_URL", server.BaseUrl);
+        Texture ad = board.stadiumBoundaryObject.GetComponent<MeshRenderer>().material.mainTexture;
+        Assert.Equal((3, 5), (ad.width, ad.height));
 
         // BattingSides blinks (on 0.5 s, off 0.2 s) until the AI bats
         AIManager ai = Build<AIManager>();
