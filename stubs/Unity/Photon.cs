@@ -73,8 +73,8 @@ public class PhotonView : Photon.MonoBehaviour
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         parameters ??= Array.Empty<object>();
-        bool toOthers = target != PhotonTargets.MasterClient || !PhotonNetwork.isMasterClient;
-        bool toMe = target != PhotonTargets.Others && target != PhotonTargets.OthersBuffered && (target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient);
+        bool toOthers = target != PhotonTargets.MasterClient;
+        bool toMe = target != PhotonTargets.Others && target != PhotonTargets.OthersBuffered;
         if (toOthers) sentToOthers.Add((methodName, parameters));
         if (toMe) Execute(methodName, parameters);
     }
