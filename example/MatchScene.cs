@@ -1,6 +1,6 @@
 // The host's part, not the game's: the match scene as Unity would load it from the scene file (its objects, components, tags,
 // children, prefabs and inspector settings), written as code because the scene asset is not here. Missing art is a blank
-// placeholder (new Texture(), an AudioClip with a length). AfterMenus sets what the menu scenes leave for the match.
+// placeholder (a 2x2 Texture2D, an AudioClip with a length). AfterMenus sets what the menu scenes leave for the match.
 // Every object is made under an inactive root, then all wake together (as a loaded scene) and become scene roots.
 using System;
 using System.Collections.Generic;
@@ -111,9 +111,9 @@ public static class MatchScene
 
     static PlayerTexture Textures(string name) => new PlayerTexture
     {
-        black = new Texture { name = name + ".black" }, blue = new Texture { name = name + ".blue" },
-        blueYellow = new Texture { name = name + ".blueYellow" }, green = new Texture { name = name + ".green" },
-        red = new Texture { name = name + ".red" }
+        black = new Texture2D(2, 2) { name = name + ".black" }, blue = new Texture2D(2, 2) { name = name + ".blue" },
+        blueYellow = new Texture2D(2, 2) { name = name + ".blueYellow" }, green = new Texture2D(2, 2) { name = name + ".green" },
+        red = new Texture2D(2, 2) { name = name + ".red" }
     };
 
     // What the menus leave for a single-player (or tournament) match: PlayerPrefs, the openers' names, and the statics of the
@@ -402,7 +402,8 @@ public static class MatchScene
         GameObject follow = Obj("BatsmanCamera", new Vector3(44f, -8f, 50f));
         o.batsmanCamera = follow.AddComponent<Camera>();
         follow.AddComponent<SmoothFollow>();
-        follow.AddComponent<CameraSmoothLookAt>().enabled = false;
+        CameraSmoothLookAt lookAt = follow.AddComponent<CameraSmoothLookAt>();
+        (lookAt.enabled, lookAt.offset) = (false, new Vector3(0f, 1f, 0f));
         follow.AddComponent<CameraMovement>().ToFOV = 40f;
         GameObject bowlerCam = Obj("BowlerCamera", new Vector3(44f, -10f, 24f));
         o.bowlerCamera = bowlerCam.AddComponent<Camera>();

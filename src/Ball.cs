@@ -33,15 +33,21 @@ public class Ball : Photon.MonoBehaviour
     {
         Debug.DrawLine(IntiPos, transform.position, Color.blue, 5f);
     }
+    int ownerID;
     public void TakeOwnership(int playerID)
     {
+        ownerID = playerID;
         PhotonView pw = this.GetComponent<PhotonView>();
         pw.TransferOwnership(playerID);
 
         if (pw.owner.ID != playerID)
         {
-            this.Invoke("TakeOwnership", 0.1f);
+            this.Invoke("RetakeOwnership", 0.1f);
         }
+    }
+    void RetakeOwnership()
+    {
+        TakeOwnership(ownerID);
     }
     private void Update()
     {
@@ -248,11 +254,18 @@ public class Ball : Photon.MonoBehaviour
         }
     }
 
+    // multiplayer: every frame, the ball that the other player owns moves toward what it last sent
     IEnumerator LerpMove()
     {
-        transform.position = Vector3.Lerp(transform.position, positions, Time.fixedDeltaTime * 2);
-        transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.fixedDeltaTime * 2);
-        yield return null;
+        while (MatchTypeSelection.instance.matchType == MatchType.MultiPlayer)
+        {
+            if (!photonView.isMine)
+            {
+                transform.position = Vector3.Lerp(transform.position, positions, Time.fixedDeltaTime * 2);
+                transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.fixedDeltaTime * 2);
+            }
+            yield return null;
+        }
     }
 
 }

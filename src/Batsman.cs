@@ -157,20 +157,25 @@ public class Batsman : Photon.MonoBehaviour
 
     }
 
+    int ownerID;
     void TakeOwnership(int playerID)
     {
-        
+        ownerID = playerID;
         PhotonView pw = this.GetComponent<PhotonView>();
         pw.TransferOwnership(playerID);
 
         if (pw.owner.ID != playerID)
         {
-            this.Invoke("TakeOwnership", 0.1f);
+            this.Invoke("RetakeOwnership", 0.1f);
         }
+    }
+    void RetakeOwnership()
+    {
+        TakeOwnership(ownerID);
     }
     public void DisableBatCollider()
     {
-        GetComponentInChildren<BoxCollider>().enabled = false;
+        batCollider.enabled = false;
         Invoke("ResetBatCollider", 3f);
     }
     public void ResetBatCollider()
@@ -414,7 +419,7 @@ public class Batsman : Photon.MonoBehaviour
         if (IsRunning && !IsReverse)
         {
             transform.eulerAngles = new Vector3(0f, 360f, 0f);
-            vel = (transform.position - m_StartPos).normalized * 9;
+            vel = (m_StartPos - transform.position).normalized * 9;
             rb.velocity = vel;
             Invoke("StopRunning", 2.5f);
         }

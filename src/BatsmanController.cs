@@ -25,6 +25,8 @@ public class BatsmanController : MonoBehaviour
 	}
 
 	public void DeactivateBatsmanController(){
-        controllerUI.SetActive(false);
+		if (controllerUI != null) {
+			controllerUI.SetActive(false);
+		}
 	}
 }

@@ -55,14 +55,20 @@ public class BatsmanShotHandler : MonoBehaviour
     }
 
 
+    int ownerID;
     void TakeOwnership(int playerID)
     {
+        ownerID = playerID;
         PhotonView view = GetComponent<PhotonView>();
         view.TransferOwnership(playerID);
         if (view.owner.ID != playerID)
         {
-            Invoke("TakeOwnership", 0.1f);
+            Invoke("RetakeOwnership", 0.1f);
         }
+    }
+    void RetakeOwnership()
+    {
+        TakeOwnership(ownerID);
     }
 
     // bat ball collider
@@ -329,7 +335,7 @@ public class BatsmanShotHandler : MonoBehaviour
                 if (MatchTypeSelection.instance.matchType == MatchType.MultiPlayer)
                 {
                     object[] myObjectArray = new object[2];
-                    myObjectArray[0] = curvedBall;
+                    myObjectArray[0] = batsmanSide == BatsmanDirection.Right ? curvedBall : new Vector3(-curvedBall.x, curvedBall.y, curvedBall.z);
                     myObjectArray[1] = playedTime;
                     // syncronize to addforce direction clientside
                     print("Velocity of the ball : " + curvedBall);
@@ -377,7 +383,7 @@ public class BatsmanShotHandler : MonoBehaviour
                 {
 
                     object[] myObjectArray = new object[2];
-                    myObjectArray[0] = curvedBall;
+                    myObjectArray[0] = batsmanSide == BatsmanDirection.Right ? curvedBall : new Vector3(-curvedBall.x, curvedBall.y, curvedBall.z);
                     myObjectArray[1] = playedTime;
                     // syncronize to addforce direction clientside
                     print("Velocity of the ball : " + curvedBall);
@@ -681,7 +687,7 @@ public class BatsmanShotHandler : MonoBehaviour
 
     void SendShot(object[] obj)
     {
-        GetComponent<PhotonView>().RPC("SyncShot", PhotonTargets.OthersBuffered, (object)obj);
+        GetComponent<PhotonView>().RPC("SyncShot", PhotonTargets.Others, (object)obj);
         PhotonNetwork.SendOutgoingCommands();
     }
 

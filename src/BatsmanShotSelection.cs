@@ -79,6 +79,7 @@ public class BatsmanShotSelection : MonoBehaviour
         if (!m_IsGround)
         {
             m_IsGround = true;
+            btnGround.GetComponent<Image>().color = Color.yellow;
             btnLoft.GetComponent<Image>().color = Color.white;
             if (BatmanShotangle.instance != null)
             {
@@ -88,7 +89,12 @@ public class BatsmanShotSelection : MonoBehaviour
         else
         {
             m_IsGround = false;
+            btnGround.GetComponent<Image>().color = Color.white;
             btnLoft.GetComponent<Image>().color = Color.yellow;
+            if (BatmanShotangle.instance != null)
+            {
+                BatmanShotangle.instance.isGoundSelected = false;
+            }
         }
     }
 }

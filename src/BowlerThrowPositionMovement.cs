@@ -118,9 +118,11 @@ public class BowlerThrowPositionMovement : MonoBehaviour
                 }
             }
 
+            // let go: the marker settles in the zone it was dragged to
             if (Input.GetButtonUp("Fire1"))
             {
                 IsDragging = false;
+                GetSlicePosition();
             }
 
             if (isYorker)
@@ -131,8 +133,9 @@ public class BowlerThrowPositionMovement : MonoBehaviour
                     transform.position = yorkerPos;
                     Debug.Log("PositionYorker: " + transform.position);
                 }
-                else
+                else if (!IsInvoking("ResetYorker"))
                 {
+                    // the googly once a yorker, queued with the yorker's reset (GetSlicePosition)
                     Invoke("GooglyBall", 2f);
                 }
                 GetSlicePosition();
@@ -143,8 +146,6 @@ public class BowlerThrowPositionMovement : MonoBehaviour
                 float mouseAxisY = Input.GetAxis("Mouse Y");
                 transform.position += new Vector3(mouseAxisX, 0, mouseAxisY);
                 transform.position = new Vector3(Mathf.Clamp(transform.position.x, 40.5f, 46.5f), -13.5f, Mathf.Clamp(transform.position.z, 51f, 59f));
-
-                GetSlicePosition();
             }
 
         }
@@ -199,11 +200,12 @@ public class BowlerThrowPositionMovement : MonoBehaviour
         float y = transform.position.y;
 
         if (isYorker) {
-            Invoke("ResetYorker", 7); 
+            if (!IsInvoking("ResetYorker"))
+                Invoke("ResetYorker", 7); 
         }
         else if (x >= 41f && x <= 42.5f && z >= 51f && z <= 53.6f)
         {
-            transform.position = new Vector3(42.5f, y, 53.6f);
+            transform.position = new Vector3(41.75f, y, 52.3f);
             slicePosition = SlicePosition.ShortLeft;
         }
         else if (x >= 42.5f && x <= 44f && z >= 51f && z <= 53.6f)

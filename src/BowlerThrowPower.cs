@@ -123,7 +123,7 @@ public class BowlerThrowPower : MonoBehaviour
 
         float start = 0, end = 0;
 
-        int random = Random.Range(0, 2); 
+        int random = Random.Range(0, 3); 
 
         Direction nextDirection;
 

@@ -10,8 +10,7 @@ public class CameraSmoothLookAt : MonoBehaviour
     {
         if (target != null)
         {
-            transform.LookAt(target.position);
-            transform.position += offset;
+            transform.LookAt(target.position + offset);
         }
     }
 }

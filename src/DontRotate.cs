@@ -21,7 +21,7 @@ public class DontRotate : MonoBehaviour {
 	void Update () {
 		transform.position = new Vector3(parent.position.x,transform.position.y,parent.position.z);
 	}
-	void FixUpdate()
+	void FixedUpdate()
 	{
 		transform.localPosition = initpos;
 		transform.localEulerAngles = initrotation;

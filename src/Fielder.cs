@@ -300,15 +300,15 @@ public class Fielder : MonoBehaviour
         var fielders = FindObjectsOfType<Fielder>();
         foreach (var fielder in fielders)
         {
-            if (!fielder.Equals(Fielder))
+            if (!fielder.gameObject.Equals(Fielder))
             {
                 fielder.StopRunning();
                 fielder.StopRunningAnimation();
                 fielder.GetComponentInChildren<FielderRunningCollider>().DisableCollider();
                 fielder.GetComponentInChildren<FielderCatchCollider>().DisableCollider();
-                if (GetComponentInChildren<FielderCatchandThrowCollider>())
+                if (fielder.GetComponentInChildren<FielderCatchandThrowCollider>())
                 {
-                    GetComponentInChildren<FielderCatchandThrowCollider>().DisableCollider();
+                    fielder.GetComponentInChildren<FielderCatchandThrowCollider>().DisableCollider();
                 }
                 if (fielder.GetComponentInChildren<FielderSlideForwardCollider>())
                 {
@@ -345,13 +345,13 @@ public class Fielder : MonoBehaviour
             }
             fielder.GetComponentInChildren<FielderRunningCollider>().DisableCollider();
             fielder.GetComponentInChildren<FielderCatchCollider>().DisableCollider();
-            if (GetComponentInChildren<FielderCatchandThrowCollider>())
+            if (fielder.GetComponentInChildren<FielderCatchandThrowCollider>())
             {
-                GetComponentInChildren<FielderCatchandThrowCollider>().DisableCollider();
+                fielder.GetComponentInChildren<FielderCatchandThrowCollider>().DisableCollider();
             }
-            if (GetComponentInChildren<FielderFreeCatchCollider>())
+            if (fielder.GetComponentInChildren<FielderFreeCatchCollider>())
             {
-                GetComponentInChildren<FielderFreeCatchCollider>().DisableCollider();
+                fielder.GetComponentInChildren<FielderFreeCatchCollider>().DisableCollider();
             }
             if (fielder.GetComponentInChildren<FielderSlideForwardCollider>())
             {

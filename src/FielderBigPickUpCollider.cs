@@ -52,7 +52,7 @@ public class FielderBigPickUpCollider : MonoBehaviour
         foreach (var fielder in fielders)
         {
 
-            if (!fielder.Equals(Fielder))
+            if (!fielder.Equals(Fielder.GetComponentInParent<Fielder>()))
             {
                 fielder.StopRunning();
                 fielder.StopRunningAnimation();

@@ -64,7 +64,7 @@ public class OpponentBatsman : MonoBehaviour
             }
         }
 
-        velocity = (transform.position - targetVector).normalized * 10f;
+        velocity = (targetVector - transform.position).normalized * 10f;
         rb.velocity = velocity;
 
         PlayRunningSound();
@@ -92,7 +92,7 @@ public class OpponentBatsman : MonoBehaviour
             transform.eulerAngles = new Vector3(0, -180, 0);
             if (ToggleBowlerSide.instance.isBatsmanAtRight)
             {
-                velocity = (transform.position - m_StartPos).normalized * 10f;
+                velocity = (m_StartPos - transform.position).normalized * 10f;
                 rb.velocity = velocity;
 
             }
@@ -121,7 +121,7 @@ public class OpponentBatsman : MonoBehaviour
                 targetVector.x = targetVector.x - 4;
             }
 
-            velocity = (transform.position - targetVector).normalized * 10f;
+            velocity = (targetVector - transform.position).normalized * 10f;
             rb.velocity = velocity;
             Invoke(nameof(oppositeBatsmanStopRun), 2.5f);
         }
@@ -146,7 +146,7 @@ public class OpponentBatsman : MonoBehaviour
         }
         else
         {
-            transform.position = m_StartPos - new Vector3(-12f, 0f, 0f);
+            transform.position = m_StartPos - new Vector3(12f, 0f, 0f);
             transform.eulerAngles = new Vector3(0f, 90f, 0f);
         }
     }

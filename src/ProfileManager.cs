@@ -325,11 +325,13 @@ public class ProfileManager : MonoBehaviour
 
     public void ShowAdRewardPopup()
     {
-        rewardAdPopup_Prefab.GetComponentInChildren<Button>().onClick.AddListener(() => FindObjectOfType<ButtonSoundsManager>().PlayButtonSound(3));
+        GameObject rewardAdPopup = Instantiate(rewardAdPopup_Prefab, rewardAdPopup_Parent);
 
-        rewardAdPopup_Prefab.GetComponentInChildren<Button>().onClick.AddListener(() => Destroy(rewardAdPopup_Prefab));
+        rewardAdPopup.GetComponentInChildren<Button>().onClick.AddListener(() => FindObjectOfType<ButtonSoundsManager>().PlayButtonSound(3));
 
-        rewardAdPopup_Prefab.GetComponentInChildren<Text>().text = "Congratulations!\n\nYou got " + rewardedAdCoinAmount + " coins";
+        rewardAdPopup.GetComponentInChildren<Button>().onClick.AddListener(() => Destroy(rewardAdPopup));
+
+        rewardAdPopup.GetComponentInChildren<Text>().text = "Congratulations!\n\nYou got " + rewardedAdCoinAmount + " coins";
     }
 
     void SetGoogleProfilePic(RawImage img)

@@ -24,7 +24,7 @@ public class SetTeamForToss : MonoBehaviour {
 
 	public void SetTeamTexture(SelectedTeam team,SkinnedMeshRenderer obj,PlayerTexture pt){
 
-		Texture tex = new Texture ();
+		Texture tex = null;
 
 		if (team == SelectedTeam.Black) {
 

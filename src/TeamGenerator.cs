@@ -280,7 +280,7 @@ public class TeamGenerator : Photon.MonoBehaviour
     // Randomly generate the opponent team, excluding the team selected by the player
     int GetOpponentTeamRandomly(int team)
     {
-        int rand = Random.Range(0, teamnames.Length - 1);
+        int rand = Random.Range(0, teamnames.Length);
         if (rand == team)
         {
             return GetOpponentTeamRandomly(team);
@@ -306,8 +306,8 @@ public class TeamGenerator : Photon.MonoBehaviour
     // Set the texture of the team
     public void SetTeamTexture(SelectedTeam team)
     {
-        Texture batsman = new Texture();
-        Texture opponentBatsman = new Texture();
+        Texture batsman = null;
+        Texture opponentBatsman = null;
         switch (team)
         {
             case SelectedTeam.Black:
@@ -348,12 +348,12 @@ public class TeamGenerator : Photon.MonoBehaviour
             }
         }
         FindObjectOfType<Batsman>().GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = batsman;
-        FindObjectOfType<OpponentBatsman>().GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = batsman;
+        FindObjectOfType<OpponentBatsman>().GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = opponentBatsman;
     }
 
     public void SetWicketKepperTexture(SelectedTeam team)
     {
-        Texture texture = new Texture();
+        Texture texture = null;
         switch (team)
         {
             case SelectedTeam.Black:
@@ -382,7 +382,7 @@ public class TeamGenerator : Photon.MonoBehaviour
     // Set the texture of the opponent team
     public void SetOpponentTexture(SelectedTeam team)
     {
-        Texture pullShot = new Texture();
+        Texture pullShot = null;
         switch (team)
         {
             case SelectedTeam.Black:

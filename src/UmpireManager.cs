@@ -85,6 +85,7 @@ public class UmpireManager : MonoBehaviour
                 if (Ball.instance.IsGroundTouch)
                 {
                     RunManager.instance.Run += 4;
+                    RunManager.instance.TotalFour++;
                     OverManager.temp = 0;
                     m_Animator.SetTrigger("Four");
                     Batsman.instance.AddRunToBatsman(4);
@@ -100,7 +101,7 @@ public class UmpireManager : MonoBehaviour
                     ParticleAnim.SetTrigger("six");
                     Invoke("OffParticle", 3f);
                 }
-                soundManager.PlayUmpireSound(SoundManager.UmpireSounds.Six);
+                soundManager.PlayUmpireSound(Ball.instance.IsGroundTouch ? SoundManager.UmpireSounds.Four : SoundManager.UmpireSounds.Six);
             }
 
             else if (state == UmpireState.NoBall)

@@ -144,7 +144,7 @@ namespace UnityEngine
     {
         public int width { get; protected set; }
         public int height { get; protected set; }
-        public Texture() { }
+        protected Texture() { }
     }
 
     public class Texture2D : Texture

@@ -1,4 +1,4 @@
-// Stands in for the native side of the Unity engine that runs scripts: the object registry, the player loop (Start, Update,
+// Stands in for the native side of the Unity engine that runs scripts: the object registry, the player loop (Start, FixedUpdate, Update,
 // coroutines, Invoke, OnAnimatorIK, LateUpdate, end of frame, deferred Destroy), messages called by name, activation (Awake, OnEnable,
 // OnDisable, OnDestroy) and the serialization copy done by Instantiate. Driven by Host (Host.cs).
 using System;
@@ -347,6 +347,7 @@ namespace UnityEngine
                 foreach (var b in behaviours.ToArray())
                     if (!b.destroyed && !b.started && b.awoken && b.live) { b.started = true; Call(b, "Start"); }
 
+                Each("FixedUpdate");
                 Each("Update");
 
                 WWW.WaitInFlight();

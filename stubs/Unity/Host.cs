@@ -26,7 +26,7 @@ namespace UnityEngine
         }
 
         // One frame: pending scene load, time advance (Time.deltaTime = dt * timeScale), async loads, Start of new scripts,
-        // Update, a wait for the WWW requests in flight (so a yielded WWW is done by the next frame),
+        // FixedUpdate (once a frame), Update, a wait for the WWW requests in flight (so a yielded WWW is done by the next frame),
         // coroutines (yield null / WaitForSeconds due / WWW or AsyncOperation done), Invokes due,
         // OnAnimatorIK (objects with an enabled Animator), LateUpdate, WaitForEndOfFrame, deferred Destroy, scene load requested
         // in the frame. Exceptions thrown by game code propagate to the caller.

@@ -37,6 +37,7 @@ namespace UnityEngine
         }
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == (object)this);
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == (object)this && i.name == methodName);
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.target == (object)this && i.name == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -62,23 +62,23 @@ public class FieldTests
         // the RightSide button: the non-striker to the other side, then the bowler to the right of the stumps
         Host.MouseDown(GameObject.Find("RightSideButton"));
         Host.Run(0.2f);
-        Assert.Equal(s.opponent.m_StartPos.x + 12f, s.opponent.transform.position.x, 3);
+        Assert.Equal(s.opponent.m_StartPos.x - 12f, s.opponent.transform.position.x, 3);
         Assert.Equal(s.bowler.rightSidePosition, s.bowler.transform.position);
 
-        // the marker dragged to the short right (the drag control), power and direction set, then let go
+        // the marker dragged in small steps to the short right (the drag control), power and direction set, then let go
         Marker.m_IsBowlerControlActivate = true;
         Host.Frame();
         Input.SetButton("Fire1", true);
-        Input.SetAxis("Mouse X", 2f);
-        Input.SetAxis("Mouse Y", -2f);
-        Host.Frame();
+        Input.SetAxis("Mouse X", 0.5f);
+        Input.SetAxis("Mouse Y", -0.5f);
+        Host.Run(0.08f);
         Input.SetAxis("Mouse X", 0f);
         Input.SetAxis("Mouse Y", 0f);
-        Assert.Equal(SlicePosition.ShortRight, Marker.slicePosition);
         s.power.GetComponent<Slider>().value = 0.5f;
         s.direction.GetComponent<Slider>().value = 0.9f;
         Input.SetButton("Fire1", false);
         Host.Frame();
+        Assert.Equal(SlicePosition.ShortRight, Marker.slicePosition);
         Assert.False(s.bowler.CanBowl);
         Assert.Same(s.bowler.GetComponentInChildren<HandPosition>().transform, s.ball.transform.parent);
 
@@ -112,6 +112,8 @@ public class FieldTests
         s.direction.ChangeDirections((int)DirectionIndex.FullRight);
         Marker.YorkerBall();
         Assert.True(Host.RunUntil(() => s.direction.directionIndex == DirectionIndex.FullLeft, 3f));
+        Host.Run(0.1f);
+        Assert.Equal(DirectionIndex.FullLeft, s.direction.directionIndex);
         Host.Trigger(s.pitchMarker, s.ball);
         Assert.True(BallBody.velocity.x < 0f);
 
@@ -178,12 +180,14 @@ public class FieldTests
         BoxCollider pickUp = f.GetComponentsInChildren<BoxCollider>().First(c => c.enabled && (c.GetComponent<FielderPickUpCollider>() || c.GetComponent<FielderBigPickUpCollider>()));
         Host.Trigger(pickUp, s.ball);
         Assert.Null(f.target);
-        Assert.Contains(Anim(f).GetInteger("iState"), new[] { (int)FielderAnimState.PickUp, (int)FielderAnimState.BigPickUp });
+        int pickUpState = Anim(f).GetInteger("iState");
+        Assert.Contains(pickUpState, new[] { (int)FielderAnimState.PickUp, (int)FielderAnimState.BigPickUp });
         Assert.Same(f.transform, s.batsmanCamera.GetComponent<SmoothFollow>().Target);
 
         // animation events: the ball in the hand, then thrown to the keeper, who goes up to the stumps and takes it
         Host.Send(f.gameObject, "PickUpBallAnimEvent");
         Assert.Same(f.GetComponentInChildren<HandPosition>().transform, s.ball.transform.parent);
+        Assert.Equal(pickUpState, Anim(f).GetInteger("iState")); // the others stop; he goes on to the throw
         Host.Send(f.gameObject, "BallThrowToWicketKeeper");
         Assert.Null(s.ball.transform.parent);
         Heads(s.ball.transform.position, BallBody.velocity, s.keeperLeg.transform.position);
@@ -261,7 +265,8 @@ public class FieldTests
     [Fact]
     public void Job23_Cameras()
     {
-        // the computer bowls, the player drives straight: the follow camera turns down the ground, takes over, follows the ball
+        // the computer bowls, the player drives straight, perfectly timed: the follow camera turns down the ground, takes over,
+        // follows the ball
         Match(ChooseType.Bat);
         Assert.True(Host.RunUntil(() => s.ball.transform.parent == null, 3f));
         s.showShots.type = ShotType.StraightDrive;
@@ -269,7 +274,9 @@ public class FieldTests
         Host.Frame();
         Input.SetButton("Fire1", false);
         Host.Frame();
+        UnityEngine.Random.InitState(1);
         Host.Trigger(s.bat, s.ball);
+        Assert.Equal(BatsmanPlayedTime.Perfect, s.bat.batsmanPlayedTimeGlobal);
         Assert.Equal(180f, s.batsmanCamera.transform.eulerAngles.y, 1);
         Host.Run(0.55f);
         Assert.True(s.batsmanCamera.enabled);
@@ -285,6 +292,14 @@ public class FieldTests
         Host.Trigger(GameObject.Find("CameraCollider").GetComponent<CameraCollider>(), s.ball);
         Assert.True(s.mainCamera.enabled);
         Assert.False(s.batsmanCamera.enabled);
+
+        // 1.5 s after the perfect shot the follow camera stops where it is and keeps looking (CameraSmoothLookAt) at the ball
+        Host.Run(0.2f);
+        Vector3 at = s.batsmanCamera.transform.position;
+        Host.Run(0.2f);
+        Assert.Equal(at, s.batsmanCamera.transform.position);
+        Vector3 lookAt = s.ball.transform.position + s.batsmanCamera.GetComponent<CameraSmoothLookAt>().offset;
+        Assert.True(Vector3.Angle(s.batsmanCamera.transform.forward, lookAt - at) < 0.1f);
 
         // over the boundary for six: the crowd's flashes, the umpire, then the stadium ad, then the next ball with no flashes
         bool Flashing() => Enumerable.Range(1, 4).Any(i => GameObject.Find("Flash" + i) != null);
@@ -339,15 +354,26 @@ public class FieldTests
         PlayerBowls();
         s.batsman.GetComponent<PhotonView>().RPC("BatCollider", PhotonTargets.All, true);
         Assert.True(s.bat.GetComponent<BoxCollider>().enabled);
+        // a left-hander's shot: the other side is sent the velocity the ball has here
         s.batsman.type = ShotType.StraightDrive;
+        s.bat.batsmanSide = BatsmanDirection.Left;
         PhotonView.sentToOthers.Clear();
         Host.Trigger(s.bat, s.ball);
         var shot = PhotonView.sentToOthers.Single(m => m.method == "SyncShot");
+        Vector3 sent = (Vector3)((object[])shot.args[0])[0];
+        Assert.Equal(BallBody.velocity, sent);
         Assert.Contains(PhotonView.sentToOthers, m => m.method == "BatCollider" && false.Equals(m.args[0]));
         BallBody.velocity = Vector3.zero;
         s.bat.GetComponent<PhotonView>().RPC("SyncShot", PhotonTargets.All, shot.args);
-        Assert.Equal((Vector3)((object[])shot.args[0])[0], BallBody.velocity);
+        Assert.Equal(sent, BallBody.velocity);
         Assert.True(s.batsmanCamera.enabled);
+
+        // on the client's side the master's ball moves, frame by frame, toward the position the master sends
+        Host.PhotonClient();
+        Vector3 from = s.ball.transform.position, to = from + new Vector3(0f, 0f, -10f);
+        Serialize(s.ball, new PhotonStream(false, to, Quaternion.identity));
+        Host.Run(0.5f);
+        Assert.True(Vector3.Distance(s.ball.transform.position, to) < 5f);
     }
 
     // Photon calls OnPhotonSerializeView on observed scripts, enabled or not
@@ -377,6 +403,9 @@ public class FieldTests
             Marker.AIRandomBowlPosition(e.x, e.z);
             Assert.Equal(e.slice, Marker.slicePosition);
         }
+        // the marker settles in the middle of its zone
+        Marker.AIRandomBowlPosition(41f, 51f);
+        Assert.Equal(new Vector3(41.75f, -13.5f, 52.3f), Marker.transform.position);
     }
 
     [Fact]

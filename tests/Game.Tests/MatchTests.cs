@@ -72,6 +72,14 @@ public class MatchTests : ServerScene
         Assert.True(v.z < -1f);
         Assert.True(s.runPanel.activeSelf);
 
+        // the shot button toggles ground to loft: the same joystick direction plays the lofted shot
+        Match(TossWinTeam.Player, ChooseType.Bat);
+        BatsmanShotSelection.instance.Shot();
+        Bowl();
+        Shot(200f);
+        Assert.Equal((ShotType.SquareCut, ShotSelection.Loft), (s.showShots.type, s.bat.shotSelection));
+        Assert.Equal((Color.white, Color.yellow), (s.groundButton.GetComponent<Image>().color, s.loftButton.GetComponent<Image>().color));
+
         Match(TossWinTeam.Player, ChooseType.Bowl);
         Bowl();
         Host.Trigger(s.aiBatsman, s.ball);
@@ -104,6 +112,18 @@ public class MatchTests : ServerScene
         Assert.Equal("1", s.runText.text);
         Assert.Equal(1, s.batsman.Player1Run);
         Assert.Equal(BatsmanPlayer.Player2, s.batsman.currentPlayer);
+
+        // the next ball: the non-striker runs toward the striker's end; a run called off on the way takes both back
+        Bowl();
+        Shot(200f);
+        s.runButton.onClick.Invoke();
+        Rigidbody striker = s.batsman.GetComponent<Rigidbody>(), other = s.opponent.GetComponent<Rigidbody>();
+        Assert.True(Vector3.Dot(other.velocity, s.batsman.m_StartPos - s.opponent.transform.position) > 0f);
+        s.batsman.transform.position += striker.velocity * 0.5f; // where half a second of running takes them
+        s.opponent.transform.position += other.velocity * 0.5f;
+        s.cancelButton.onClick.Invoke();
+        Assert.True(Vector3.Dot(striker.velocity, s.batsman.m_StartPos - s.batsman.transform.position) > 0f);
+        Assert.True(Vector3.Dot(other.velocity, s.opponent.m_StartPos - s.opponent.transform.position) > 0f);
     }
 
     [Fact]

@@ -174,7 +174,7 @@ public class MenuTests : ServerScene
         PlayerPrefs.SetInt("Team", (int)SelectedTeam.Blue);
         PlayerPrefs.SetInt("OppTeam", (int)SelectedTeam.Green);
         RotateCoin coin = Toss(MatchType.SinglePlayer, 1);
-        PlayerTexture Kit() => new PlayerTexture { blue = new Texture(), green = new Texture() };
+        PlayerTexture Kit() => new PlayerTexture { blue = new Texture2D(2, 2), green = new Texture2D(2, 2) };
         SetTeamForToss kits = Build<SetTeamForToss>(s => (s.player, s.oppPlayer, s.batsmanTexture, s.opponentBatsmanTexture) =
             (new GameObject("P").AddComponent<SkinnedMeshRenderer>(), new GameObject("O").AddComponent<SkinnedMeshRenderer>(), Kit(), Kit()));
         Host.Frame();
@@ -285,6 +285,7 @@ public class MenuTests : ServerScene
         {
             Field(p, "profileSpr").SetValue(p, new[] { new Texture2D(2, 2) });
             p.profilePagePanel.transform.SetParent(Under(Under(new GameObject("Canvas"))).transform);
+            (p.rewardAdPopup_Prefab, p.rewardAdPopup_Parent) = (Host.Prefab("RewardPopup"), new GameObject("Popups").transform);
             Under(p.rewardAdPopup_Prefab, typeof(Button));
             Under(p.rewardAdPopup_Prefab, typeof(Text));
         });
@@ -354,8 +355,8 @@ public class MenuTests : ServerScene
 
         Advertisement.SetResult(ShowResult.Finished);
         p.ShowRewardedAd();
-        Assert.Equal((coins + 500, "Congratulations!\n\nYou got 500 coins"), (PlayerPrefs.GetInt("Coin"), p.rewardAdPopup_Prefab.GetComponentInChildren<Text>().text));
-        GameObject popup = p.rewardAdPopup_Prefab;
+        GameObject popup = p.rewardAdPopup_Parent.GetChild(0).gameObject;
+        Assert.Equal((coins + 500, "Congratulations!\n\nYou got 500 coins"), (PlayerPrefs.GetInt("Coin"), popup.GetComponentInChildren<Text>().text));
         popup.GetComponentInChildren<Button>().onClick.Invoke();
         Host.Frame();
         Assert.True(sounds.buttonSounds[3].isPlaying && !sounds.buttonSounds[2].isPlaying && popup == null);
