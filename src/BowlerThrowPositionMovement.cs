@@ -135,7 +135,7 @@ public class BowlerThrowPositionMovement : MonoBehaviour
                 }
                 else if (!IsInvoking("ResetYorker"))
                 {
-                    // the googly once a yorker, queued with the yorker's reset (GetSlicePosition)
+                    // once a yorker: in its first frame, before GetSlicePosition queues the yorker's reset
                     Invoke("GooglyBall", 2f);
                 }
                 GetSlicePosition();
