@@ -370,7 +370,7 @@ public class FieldTests
 
         // on the client's side the master's ball moves, frame by frame, toward the position the master sends
         Host.PhotonClient();
-        Vector3 from = s.ball.transform.position, to = from + new Vector3(0f, 0f, -10f);
+        Vector3 to = s.ball.transform.position + new Vector3(0f, 0f, -10f);
         Serialize(s.ball, new PhotonStream(false, to, Quaternion.identity));
         Host.Run(0.5f);
         Assert.True(Vector3.Distance(s.ball.transform.position, to) < 5f);
