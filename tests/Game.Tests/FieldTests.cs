@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 14, 15, 18, 19, 21, 23 and 25 (bowling, fielding, keeping, wickets, cameras, multiplayer) on the match scene
+// Bowling, fielding, keeping, wickets, cameras and multiplayer on the match scene
 // (example/MatchScene.cs), then the rules they rest on.
 public class FieldTests
 {
@@ -53,7 +53,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void Job14_PlayerBowls_SideMarkerPowerDirectionThenTheBounce()
+    public void PlayerBowls_SideMarkerPowerDirectionThenTheBounce()
     {
         Match(ChooseType.Bowl);
         Assert.False(s.ai.IsBowlerAI);
@@ -126,7 +126,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void Job15_AIBowls_AfterTheBatsmanMoves()
+    public void AIBowls_AfterTheBatsmanMoves()
     {
         Match(ChooseType.Bat);
         Assert.True(s.ai.IsBowlerAI);
@@ -161,7 +161,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void Job18_Fielding_RunPickThrowCatch()
+    public void Fielding_RunPickThrowCatch()
     {
         // the fielders' colliders are back 3 s after the reset that readied the first ball
         Match(ChooseType.Bowl);
@@ -208,7 +208,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void Job19_Keeping_AnimationCatchStumping()
+    public void Keeping_AnimationCatchStumping()
     {
         Match(ChooseType.Bowl);
         Joystick(-1, 1);
@@ -244,7 +244,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void Job21_BowledThenAWide()
+    public void BowledThenAWide()
     {
         Match(ChooseType.Bowl);
         PlayerBowls();
@@ -263,7 +263,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void Job23_Cameras()
+    public void Cameras_FollowLookAtFlashesAndViews()
     {
         // the computer bowls, the player drives straight, perfectly timed: the follow camera turns down the ground, takes over,
         // follows the ball
@@ -328,7 +328,7 @@ public class FieldTests
     }
 
     [Fact]
-    public void Job25_MultiplayerSync()
+    public void MultiplayerSync()
     {
         Match(ChooseType.Bowl, MatchType.MultiPlayer);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The match (jobs 13, 16, 17, 20, 22, 24) and the rules it rests on, played on MatchScene through the game's own flow.
+// The match and the rules it rests on, played on MatchScene through the game's own flow.
 // The score server is the one that Register updates at the end of a match.
 public class MatchTests : ServerScene
 {
@@ -39,7 +39,7 @@ public class MatchTests : ServerScene
     }
 
     [Fact]
-    public void Job13_MatchSetUp_BallBowlerTexturesRoles()
+    public void MatchSetUp_BallBowlerTexturesRoles()
     {
         Match(TossWinTeam.AI, ChooseType.Bat);
         TeamGenerator tg = s.teamGenerator;
@@ -61,7 +61,7 @@ public class MatchTests : ServerScene
     }
 
     [Fact]
-    public void Job16_Batting_PlayerJoystickShotAndAIShot()
+    public void Batting_PlayerJoystickShotAndAIShot()
     {
         Match(TossWinTeam.Player, ChooseType.Bat);
         Bowl();
@@ -91,7 +91,7 @@ public class MatchTests : ServerScene
     }
 
     [Fact]
-    public void Job17_Running_OneRunCountedCancelledRunNot()
+    public void Running_OneRunCountedCancelledRunNot()
     {
         Match(TossWinTeam.Player, ChooseType.Bat);
         AudioSource running = s.batsman.GetComponents<AudioSource>()[0];
@@ -127,7 +127,7 @@ public class MatchTests : ServerScene
     }
 
     [Fact]
-    public void Job20_Umpire_FourSixWideOutAndNextBatsman()
+    public void Umpire_FourSixWideOutAndNextBatsman()
     {
         Match(TossWinTeam.Player, ChooseType.Bat);
         Animator umpire = s.umpire.GetComponent<Animator>();
@@ -177,7 +177,7 @@ public class MatchTests : ServerScene
     }
 
     [Fact]
-    public void Job22_WholeMatch_InningsChangeResultAndStats()
+    public void WholeMatch_InningsChangeResultAndStats()
     {
         Match(TossWinTeam.Player, ChooseType.Bat);
         Bowl();
@@ -208,7 +208,7 @@ public class MatchTests : ServerScene
     }
 
     [Fact]
-    public void Job24_Sounds_BatCrowdUmpireAndFreeHitCall()
+    public void Sounds_BatCrowdUmpireAndFreeHitCall()
     {
         Match(TossWinTeam.Player, ChooseType.Bowl);
         AudioSource[] umpire = s.umpire.GetComponents<AudioSource>(), bat = s.bat.GetComponents<AudioSource>();

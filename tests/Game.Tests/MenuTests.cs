@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu jobs (1-4, 6, 8-10, 12) on scenes built as Unity holds them; the score server runs on a free loopback port.
+// The menu jobs on scenes built as Unity holds them; the score server runs on a free loopback port.
 public class MenuTests : ServerScene
 {
     public MenuTests()
@@ -61,7 +61,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job1_BetAndMatchType_NotEnoughCoinsOffersTheAd()
+    public void BetAndMatchType_NotEnoughCoinsOffersTheAd()
     {
         PlayerPrefs.SetInt("Coin", 6000);
         MatchTypeSelection m = Menu(MatchType.SinglePlayer);
@@ -82,7 +82,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job2_SingleTeamSelectionShowsVsScreen()
+    public void SingleTeamSelectionShowsVsScreen()
     {
         TeamSelection t = Teams(MatchType.SinglePlayer);
         CameraTeamSelection cam = Build<CameraTeamSelection>();
@@ -107,7 +107,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job2_MultiplayerGoesToTossWhenBothReady()
+    public void MultiplayerGoesToTossWhenBothReady()
     {
         TeamSelection t = Teams(MatchType.MultiPlayer);
         Host.Frame();
@@ -134,7 +134,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job3_TournamentTeamLoadsTossBehindLoadingScreen()
+    public void TournamentTeamLoadsTossBehindLoadingScreen()
     {
         TeamSelection t = Teams(MatchType.Tournament);
         LoadingScript l = Build<LoadingScript>();
@@ -169,7 +169,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job4_TossPlayerWinsAndChooses_AIWinsAndChooses()
+    public void TossPlayerWinsAndChooses_AIWinsAndChooses()
     {
         PlayerPrefs.SetInt("Team", (int)SelectedTeam.Blue);
         PlayerPrefs.SetInt("OppTeam", (int)SelectedTeam.Green);
@@ -192,7 +192,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job4_MultiplayerTossSettlesServerAndClient()
+    public void MultiplayerTossSettlesServerAndClient()
     {
         RotateCoin coin = Toss(MatchType.MultiPlayer, 1);
         Assert.False(coin.serverBatting || coin.serverBowling || coin.headPanel.activeSelf);
@@ -206,7 +206,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job6_OpenersAndBowler_CoinsTakenOnce_NextMatchStartsWithNoNames()
+    public void OpenersAndBowler_CoinsTakenOnce_NextMatchStartsWithNoNames()
     {
         PlayerPrefs.SetString("Username", "amy");
         PlayerPrefs.SetInt("Coin", 3000);
@@ -255,7 +255,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job8_StatsFromServerWithPercentagesAndPie()
+    public void StatsFromServerWithPercentagesAndPie()
     {
         Page("UpdateUserInfo.php", ("usernamePost", "amy"), ("Matches", "4"), ("WonMatches", "3"), ("TiedMatches", "1"), ("TotalRuns", "321"), ("HighScore", "88"));
         PlayerPrefs.SetString("Username", "amy");
@@ -292,7 +292,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job9_ProfilePageNameFromServer_LogOutClearsAccount()
+    public void ProfilePageNameFromServer_LogOutClearsAccount()
     {
         Page("UpdateUserInfo.php", ("usernamePost", "amy"), ("Name", "Amy Pond"), ("Matches", "7"), ("Coin", "1500"));
         PlayerPrefs.SetString("Username", "amy");
@@ -310,7 +310,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job9_GoogleLogOutSignsOutToMenu()
+    public void GoogleLogOutSignsOutToMenu()
     {
         PlayerPrefs.SetString("Username", "amy");
         PlayerPrefs.SetInt("google_signIn", 1);
@@ -326,7 +326,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job10_DailyRewardAndRewardedAd()
+    public void DailyRewardAndRewardedAd()
     {
         PlayerPrefs.SetString("Username", "amy");
         PlayerPrefs.SetInt("Coin", 100);
@@ -363,7 +363,7 @@ public class MenuTests : ServerScene
     }
 
     [Fact]
-    public void Job12_SmallScreens()
+    public void SmallScreens()
     {
         // StatsPref keeps its object; BackPanel loads the named scene
         GameObject kept = Build<StatsPref>().gameObject;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The score server's jobs (5, 7, 11), against the ScoreServer on a free loopback port.
+// The score server's jobs, against the ScoreServer on a free loopback port.
 public class ServerTests : ServerScene
 {
 
@@ -20,7 +20,7 @@ public class ServerTests : ServerScene
         Page("UpdateUserInfo.php", ("usernamePost", user), ("TotalRuns", runs.ToString()), ("Matches", matches.ToString()));
 
     [Fact]
-    public void Job5_SquadManagerShowsBothSquads()
+    public void SquadManagerShowsBothSquads()
     {
         PlayerPrefs.SetInt("Team", (int)SelectedTeam.Blue);
         PlayerPrefs.SetInt("OppTeam", (int)SelectedTeam.Green);
@@ -47,7 +47,7 @@ public class ServerTests : ServerScene
     }
 
     [Fact]
-    public void Job7_LeaderBoardRanksUsersWithAverage()
+    public void LeaderBoardRanksUsersWithAverage()
     {
         PostUser("bob", 50, 0);
         PostUser("amy", 120, 4);
@@ -72,7 +72,7 @@ public class ServerTests : ServerScene
     }
 
     [Fact]
-    public void Job11_DataInserterSpaceInsertsAndDataloaderLists()
+    public void DataInserterSpaceInsertsAndDataloaderLists()
     {
         DataInserter di = Make<DataInserter>();
         (di.pname, di.pstyle) = ("Joe Root", "RHB/ROB");
