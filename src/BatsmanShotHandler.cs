@@ -406,7 +406,7 @@ public class BatsmanShotHandler : MonoBehaviour
 
                 PlayCatchShotSound();
 
-                ((other.GetComponent("Ball")) as Ball).UsePhysics = false;
+                other.GetComponent<Ball>().UsePhysics = false;
 
                 int chanceToThrowBall = UnityEngine.Random.Range(0, 2);
 

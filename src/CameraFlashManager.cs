@@ -54,7 +54,7 @@ public class CameraFlashManager : MonoBehaviour
         {
             for (int i = 1; i < transform.childCount; i++)
             {
-                if (!(Random.value > 0.3f))
+                if (Random.value <= 0.3f)
                 {
                     transform.GetChild(i).GetComponent<CameraFlash>().StartBlinking();
                 }

@@ -51,7 +51,7 @@ public class CheckSelectedPlayers : MonoBehaviour {
         {
             if (SquadSelection.instance.player1Name.text == SquadSelection.instance.player2Name.text)
             {
-                SquadSelection.instance.player2Name.text = (SquadSelection.instance.player2Name.text) + (int)1;
+                SquadSelection.instance.player2Name.text = SquadSelection.instance.player2Name.text + 1;
             }
             SetPlayerNames(SquadSelection.instance.player1Name.text);
             SetPlayerNames(SquadSelection.instance.player2Name.text);

@@ -263,7 +263,7 @@ public class ProfileManager : MonoBehaviour
     IEnumerator LoadAvgCoroutine()
     {
         yield return new WaitForSeconds(0.2f);
-        bat_AverageText.text = ((int)(PlayerPrefs.GetInt("Coin"))).ToString();
+        bat_AverageText.text = PlayerPrefs.GetInt("Coin").ToString();
     }
 
     public void ShowDefaultAd()
@@ -295,7 +295,7 @@ public class ProfileManager : MonoBehaviour
 
                 ShowAdRewardPopup();
                 Register.instance.UpdatePlayerInfo();
-                bat_AverageText.text = ((int)(PlayerPrefs.GetInt("Coin"))).ToString();
+                bat_AverageText.text = PlayerPrefs.GetInt("Coin").ToString();
                 Debug.Log("Here");
 
                 break;
@@ -315,7 +315,7 @@ public class ProfileManager : MonoBehaviour
 
 
         Register.instance.UpdatePlayerInfo();
-        bat_AverageText.text = ((int)(PlayerPrefs.GetInt("Coin"))).ToString();
+        bat_AverageText.text = PlayerPrefs.GetInt("Coin").ToString();
     }
 
     public void PlayProfileButtonSound()

@@ -29,12 +29,12 @@ public class BatsmanSide : MonoBehaviour
 
     public void SetDirectionWiseTransform()
     {
-        transform.position = (int)direction == 0 ? rightyPos : leftyPos;
+        transform.position = direction == BatsmanDirection.Right ? rightyPos : leftyPos;
 
         transform.eulerAngles = new Vector3(0, -90, 0);
 
         print("Batsman Position : " + transform.localPosition);
-        transform.localScale = (int)direction == 0 ? Vector3.one : new Vector3(1, 1, -1);
+        transform.localScale = direction == BatsmanDirection.Right ? Vector3.one : new Vector3(1, 1, -1);
 
         bowlerThrowPos.SetActive(true);
         print("Ball Collector gameObject enabled");
