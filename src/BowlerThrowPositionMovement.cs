@@ -298,29 +298,29 @@ public class BowlerThrowPositionMovement : MonoBehaviour
         if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.FullLeft) {
             //change the direction index to full right
 			Debug.Log("Full Left -> Full right");
-            BowlerDirectionPower.instance.ChangeDirections(4);
+            BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.FullRight);
         }
 		else if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.FullRight) {
 			//else change the direction index to full left
 			Debug.Log("Full Right -> Full Left");
-			BowlerDirectionPower.instance.ChangeDirections(0);
+			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.FullLeft);
 
 		}
 		else if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.Right) {
 			//else change the direction index to left
 			Debug.Log("Right -> Left");
-			BowlerDirectionPower.instance.ChangeDirections(1);
+			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.Left);
 		}
 
 		else if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.Left) {
 			//else change the direction index to Right
 			Debug.Log("Left -> Right");
-			BowlerDirectionPower.instance.ChangeDirections(3);
+			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.Right);
 		}
 		else {
 			//else change the direction index to Right
 			Debug.Log("Full Left -> Full Right");
-			BowlerDirectionPower.instance.ChangeDirections(3);
+			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.Right);
 		}
     }
 }

@@ -31,13 +31,13 @@ public class CameraManager : MonoBehaviour
         if (camera == Cameras.BatsmanCamera)
         {
             // the follow camera goes after the ball
-            cameras[1].GetComponent<SmoothFollow>().Target = ball;
+            cameras[(int)Cameras.BatsmanCamera].GetComponent<SmoothFollow>().Target = ball;
         }
     }
 
     public void FollowActiveFielder(Transform fielder)
     {
-        cameras[1].GetComponent<SmoothFollow>().Target = fielder;
+        cameras[(int)Cameras.BatsmanCamera].GetComponent<SmoothFollow>().Target = fielder;
     }
 
     public void ResetCameraToUmpire()

@@ -44,20 +44,20 @@ public class CameraMovement : MonoBehaviour
 
     public void ChangeCameraAngle(ShotType shotType)
     {
-        Vector3 camRot = CameraManager.instance.cameras[1].transform.eulerAngles;
+        Vector3 camRot = CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles;
 
         
         if (shotType == ShotType.PullShot || shotType == ShotType.FlickShot || shotType == ShotType.SweepShot)
         {
-            CameraManager.instance.cameras[1].transform.eulerAngles = new Vector3(camRot.x, 90, camRot.z);
+            CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camRot.x, 90, camRot.z);
         }
         else if (shotType == ShotType.StraightDrive || shotType == ShotType.CoverDrive || shotType == ShotType.OnDrive || shotType == ShotType.HelicopterShot || shotType == ShotType.OffDrive)
         {
-            CameraManager.instance.cameras[1].transform.eulerAngles = new Vector3(camRot.x, 180, camRot.z);
+            CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camRot.x, 180, camRot.z);
         }
         else
         {
-            CameraManager.instance.cameras[1].transform.eulerAngles = new Vector3(camRot.x, 270, camRot.z);
+            CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camRot.x, 270, camRot.z);
         }
 
         if (BatsmanShotHandler.instance.batsmanPlayedTimeGlobal == BatsmanPlayedTime.Perfect)

@@ -110,12 +110,12 @@ public class Fielder : MonoBehaviour
 
     public void RunningToBallAnimEvent()
     {
-        m_Animator.SetInteger("iState", (int)1);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.Running);
     }
 
     public void SetIdle()
     {
-        m_Animator.SetInteger("iState", (int)0);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.Idle);
     }
 
     public float GetDist()
@@ -143,7 +143,7 @@ public class Fielder : MonoBehaviour
     }
     public void BallPickUp()
     {
-        m_Animator.SetInteger("iState", (int)2);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.PickUp);
         GetComponentInChildren<FielderCatchCollider>().DisableCollider();
         if (GetComponentInChildren<FielderCatchandThrowCollider>())
         {
@@ -151,15 +151,15 @@ public class Fielder : MonoBehaviour
         }
         //adjust camera yrotation
 
-        Vector3 camera = CameraManager.instance.cameras[1].transform.eulerAngles;
+        Vector3 camera = CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles;
 
-        CameraManager.instance.cameras[1].transform.eulerAngles = new Vector3(camera.x, 270, camera.z);
+        CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camera.x, 270, camera.z);
 
     }
 
     public void BallPickUp2()
     {
-        m_Animator.SetInteger("iState", (int)9);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.BigPickUp);
         GetComponentInChildren<FielderCatchCollider>().DisableCollider();
         if (GetComponentInChildren<FielderCatchandThrowCollider>())
         {
@@ -169,9 +169,9 @@ public class Fielder : MonoBehaviour
         //adjust camera yrotation 
         
 
-        Vector3 camera = CameraManager.instance.cameras[1].transform.eulerAngles;
+        Vector3 camera = CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles;
 
-        CameraManager.instance.cameras[1].transform.eulerAngles = new Vector3(camera.x, 270, camera.z);
+        CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camera.x, 270, camera.z);
 
     }
 
@@ -191,28 +191,28 @@ public class Fielder : MonoBehaviour
 
     public void BallCatch()
     {
-        m_Animator.SetInteger("iState", (int)4);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.Catch);
 
         print("Catch 1");
     }
 
     public void BallThrowCatch()
     {
-        m_Animator.SetInteger("iState", (int)8);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.CatchAndThrow);
 
         print("Catch 2");
     }
 
     public void BallSimpleCatch()
     {
-        m_Animator.SetInteger("iState", (int)10);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.SimpleCatch);
 
         print("Catch 3");
     }
 
     public void FreeRunCatch()
     {
-        m_Animator.SetInteger("iState", (int)11);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.FreeRunCatch);
         print("Catch 4");
     }
 
@@ -237,7 +237,7 @@ public class Fielder : MonoBehaviour
     public void ResetState()
     {
         target = null;
-        m_Animator.SetInteger("iState", (int)0);
+        m_Animator.SetInteger("iState", (int)FielderAnimState.Idle);
     }
 
     public void BallThrowToWicketKeeper()
@@ -411,11 +411,11 @@ public class Fielder : MonoBehaviour
         target = null;  
         if (CheckRPT == 1)
         {
-            m_Animator.SetInteger("iState", (int)2);
+            m_Animator.SetInteger("iState", (int)FielderAnimState.PickUp);
         }
         else
         {
-            m_Animator.SetInteger("iState", (int)9);
+            m_Animator.SetInteger("iState", (int)FielderAnimState.BigPickUp);
         }
         RemoveActionColliders();
         transform.GetComponent<Rigidbody>().velocity = Vector3.zero;

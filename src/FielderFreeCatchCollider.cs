@@ -33,7 +33,7 @@ public class FielderFreeCatchCollider : MonoBehaviour
     IEnumerator EnableSmoothFollow()
     {
         yield return new WaitForSeconds(3);
-        CameraManager.instance.cameras[1].GetComponent<SmoothFollow>().enabled = true;
+        CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].GetComponent<SmoothFollow>().enabled = true;
         FindObjectOfType<CameraSmoothLookAt>().enabled = false;
     }
     public void DisableCollider()

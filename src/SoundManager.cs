@@ -144,7 +144,7 @@ public class SoundManager : MonoBehaviour
 
         if (index == UmpireSounds.NoBall)
         {
-            float delayTime = umpireSounds[2].clip.length;
+            float delayTime = umpireSounds[(int)UmpireSounds.NoBall].clip.length;
             umpireSounds[(int)UmpireSounds.FreeBall].PlayDelayed(delayTime + 0.2f);
 
             print("Free Hit mein aaya bhai");
