@@ -335,16 +335,10 @@ public class Batsman : Photon.MonoBehaviour
         if (CanAIRun)
         {
             float f1 = Vector3.Distance(Ball.instance.transform.position, transform.position);
-            bool IsRunning = false;
             if (f1 > 25f)
             {
-                IsRunning = true;
-                if (IsRunning)
-                {
-                    BatsmanRun();
-                    opponentBatsman.OppositeBatsmanRun();
-                    IsRunning = false;
-                }
+                BatsmanRun();
+                opponentBatsman.OppositeBatsmanRun();
             }
 
 

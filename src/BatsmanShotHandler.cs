@@ -305,8 +305,6 @@ public class BatsmanShotHandler : MonoBehaviour
             // Perefect Ground Shot
             if (shotSelection == ShotSelection.Grounded)
             {
-                SoundManager sm = FindObjectOfType<SoundManager>();
-
                 //Batting
                 float power1 = 0f;
                 if (playedTime == BatsmanPlayedTime.Early)

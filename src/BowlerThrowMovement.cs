@@ -5,7 +5,7 @@ using System;
 
 public class BowlerThrowMovement : Photon.MonoBehaviour
 {
-    public UnityEngine.UI.Text text;
+    public Text text;
     public float power;
     public Rigidbody ball_Rigidbody;
     public float throwPower;

@@ -66,14 +66,14 @@ public class BowlerThrowPositionMovement : MonoBehaviour
 
     public bool IsDragging { get; set; }
 
-    public Transform BowlerThrowPosition => base.transform;
+    public Transform BowlerThrowPosition => transform;
 
     private void Awake()
     {
         instance = this;
-        StartX = base.transform.position.x;
-        StartY = base.transform.position.y;
-        StartZ = base.transform.position.z;
+        StartX = transform.position.x;
+        StartY = transform.position.y;
+        StartZ = transform.position.z;
         isYorker = false; 
     }
 
@@ -85,14 +85,12 @@ public class BowlerThrowPositionMovement : MonoBehaviour
         {
             if (PhotonNetwork.isMasterClient && RotateCoin.instance.serverBowling)
             {
-                PhotonView component = GetComponent<PhotonView>();
-                component.TransferOwnership(PhotonNetwork.masterClient.ID);
+                GetComponent<PhotonView>().TransferOwnership(PhotonNetwork.masterClient.ID);
                 Debug.Log("Inside Photon Network");
             }
             else if (!PhotonNetwork.isMasterClient && RotateCoin.instance.clientBowling)
             {
-                PhotonView component2 = GetComponent<PhotonView>();
-                component2.TransferOwnership(PhotonNetwork.player.ID);
+                GetComponent<PhotonView>().TransferOwnership(PhotonNetwork.player.ID);
                 Debug.Log("Outside Photon Network");
             }
         }
@@ -289,7 +287,7 @@ public class BowlerThrowPositionMovement : MonoBehaviour
         if (!oneTime) {
             oneTime = true;
             transform.position = new Vector3(Random.Range(41.5f, 46f), -13.5f, Random.Range(51.5f, 57.5f));
-            UnityEngine.Debug.Log("!Yorker " + transform.position);
+            Debug.Log("!Yorker " + transform.position);
         }
     }
 

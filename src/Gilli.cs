@@ -77,8 +77,6 @@ public class Gilli : MonoBehaviour
         transform.localEulerAngles = m_StartRot;
         m_Rigidbody.useGravity = true;
         m_Rigidbody.isKinematic = false;
-        //After resetting of the position of the gillis
-        StampCollider[] stamps = FindObjectsOfType<StampCollider>();
     }
     #endregion
     public void UsePhysics(bool active)

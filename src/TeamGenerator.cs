@@ -234,8 +234,7 @@ public class TeamGenerator : Photon.MonoBehaviour
         team = tossWinningTeam;
         if (PlayerPrefs.HasKey("ChooseType"))
         {
-            int chooseType = PlayerPrefs.GetInt("ChooseType");
-            type = (ChooseType)chooseType;
+            type = (ChooseType)PlayerPrefs.GetInt("ChooseType");
         }
 
         if (team == TossWinTeam.Player && type == ChooseType.Bowl)

@@ -249,8 +249,7 @@ public class TeamSelection : MonoBehaviour
             serverCloth = (int)selectedTeam;
             oversSelected = 2;
             isServerReady = true;
-            object[] temp = new object[] { isServerReady, serverCloth, oversSelected };
-            getServerReadyState(temp);
+            getServerReadyState(new object[] { isServerReady, serverCloth, oversSelected });
         }
         else if (MatchTypeSelection.instance.matchType == MatchType.Tournament)
         {
@@ -285,8 +284,7 @@ public class TeamSelection : MonoBehaviour
             serverCloth = (int)selectedTeam;
             oversSelected = 5;
             isServerReady = true;
-            object[] temp = new object[] { isServerReady, serverCloth, oversSelected };
-            getServerReadyState(temp);
+            getServerReadyState(new object[] { isServerReady, serverCloth, oversSelected });
         }
         else if (MatchTypeSelection.instance.matchType == MatchType.Tournament)
         {
@@ -307,8 +305,7 @@ public class TeamSelection : MonoBehaviour
     {
         isClientReady = true;
         clientCloth = (int)selectedTeam;
-        object[] temp = new object[] { isClientReady, clientCloth };
-        getClientReadyStates(temp);
+        getClientReadyStates(new object[] { isClientReady, clientCloth });
     }
 
     // Gets a random opponent team, excluding the selected team
