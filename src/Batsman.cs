@@ -334,8 +334,8 @@ public class Batsman : Photon.MonoBehaviour
     {
         if (CanAIRun)
         {
-            float f1 = Vector3.Distance(Ball.instance.transform.position, transform.position);
-            if (f1 > 25f)
+            float ballDistance = Vector3.Distance(Ball.instance.transform.position, transform.position);
+            if (ballDistance > 25f)
             {
                 BatsmanRun();
                 opponentBatsman.OppositeBatsmanRun();

@@ -42,9 +42,9 @@ public class CameraFlashManager : MonoBehaviour
     {
         for (int i = 1; i < transform.childCount; i++)
         {
-            GameObject gameObject = transform.GetChild(i).gameObject;
-            gameObject.SetActive(false);
-            gameObject.AddComponent<CameraFlash>();
+            GameObject flash = transform.GetChild(i).gameObject;
+            flash.SetActive(false);
+            flash.AddComponent<CameraFlash>();
         }
     }
 

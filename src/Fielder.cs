@@ -151,9 +151,9 @@ public class Fielder : MonoBehaviour
         }
         //adjust camera yrotation
 
-        Vector3 camera = CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles;
+        Vector3 camRot = CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles;
 
-        CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camera.x, 270, camera.z);
+        CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camRot.x, 270, camRot.z);
 
     }
 
@@ -169,9 +169,9 @@ public class Fielder : MonoBehaviour
         //adjust camera yrotation 
         
 
-        Vector3 camera = CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles;
+        Vector3 camRot = CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles;
 
-        CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camera.x, 270, camera.z);
+        CameraManager.instance.cameras[(int)Cameras.BatsmanCamera].transform.eulerAngles = new Vector3(camRot.x, 270, camRot.z);
 
     }
 
@@ -294,13 +294,13 @@ public class Fielder : MonoBehaviour
         StopOtherPlayer(gameObject);
     }
 
-    public void StopOtherPlayer(GameObject Fielder)
+    public void StopOtherPlayer(GameObject fielderObject)
     {
-        Fielder.GetComponent<Fielder>().IsInHand = true;
+        fielderObject.GetComponent<Fielder>().IsInHand = true;
         var fielders = FindObjectsOfType<Fielder>();
         foreach (var fielder in fielders)
         {
-            if (!fielder.gameObject.Equals(Fielder))
+            if (!fielder.gameObject.Equals(fielderObject))
             {
                 fielder.StopRunning();
                 fielder.StopRunningAnimation();

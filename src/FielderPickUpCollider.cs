@@ -45,14 +45,14 @@ public class FielderPickUpCollider : MonoBehaviour
         GetComponent<BoxCollider>().enabled = true;
     }
 
-    private void StopOther(GameObject Fielder)
+    private void StopOther(GameObject fielderObject)
     {
         var fielders = FindObjectsOfType<Fielder>();
 
         foreach (var fielder in fielders)
         {
             
-            if (!fielder.Equals(Fielder.GetComponentInParent<Fielder>()))
+            if (!fielder.Equals(fielderObject.GetComponentInParent<Fielder>()))
             {
                 fielder.StopRunning();
                 fielder.StopRunningAnimation();

@@ -32,7 +32,7 @@ public class ProfileManager : MonoBehaviour
     [SerializeField]
     public Text bat_AverageText;
 
-    int i;
+    int picIndex;
     public int rewardedAdCoinAmount = 500;
     private int[] arrCoins = { 300, 400, 800, 700, 900 };
     [SerializeField]
@@ -65,15 +65,15 @@ public class ProfileManager : MonoBehaviour
         {
             if(!PlayerPrefs.HasKey("PicIndex"))
             {
-                i = UnityEngine.Random.Range(0, profileSpr.Length);
-                PlayerPrefs.SetInt("PicIndex", i);
+                picIndex = UnityEngine.Random.Range(0, profileSpr.Length);
+                PlayerPrefs.SetInt("PicIndex", picIndex);
             }
             else
             {
-                i = PlayerPrefs.GetInt("PicIndex");
+                picIndex = PlayerPrefs.GetInt("PicIndex");
             }
             
-            profileImg.texture = profileSpr[i];
+            profileImg.texture = profileSpr[picIndex];
         }
         else
         {
@@ -137,7 +137,7 @@ public class ProfileManager : MonoBehaviour
 
         if(!PlayerPrefs.HasKey("google_signIn"))
         {
-            p2.texture = profileSpr[i];
+            p2.texture = profileSpr[picIndex];
         }
         else
         {

@@ -381,26 +381,26 @@ public class TeamGenerator : Photon.MonoBehaviour
     // Set the texture of the opponent team
     public void SetOpponentTexture(SelectedTeam team)
     {
-        Texture pullShot = null;
+        Texture bowlerTexture = null;
         switch (team)
         {
             case SelectedTeam.Black:
-                pullShot = fielderDilScoopeTexture.black;
+                bowlerTexture = fielderDilScoopeTexture.black;
                 break;
             case SelectedTeam.Blue:
-                pullShot = fielderDilScoopeTexture.blue;
+                bowlerTexture = fielderDilScoopeTexture.blue;
                 break;
             case SelectedTeam.BlueYellow:
-                pullShot = fielderDilScoopeTexture.blueYellow;
+                bowlerTexture = fielderDilScoopeTexture.blueYellow;
                 break;
             case SelectedTeam.Green:
-                pullShot = fielderDilScoopeTexture.green;
+                bowlerTexture = fielderDilScoopeTexture.green;
                 break;
             case SelectedTeam.Red:
-                pullShot = fielderDilScoopeTexture.red;
+                bowlerTexture = fielderDilScoopeTexture.red;
                 break;
             default:
-                pullShot = fielderDilScoopeTexture.blueYellow;
+                bowlerTexture = fielderDilScoopeTexture.blueYellow;
                 break;
         }
 
@@ -427,7 +427,7 @@ public class TeamGenerator : Photon.MonoBehaviour
 
         SetWicketKepperTexture(team);
 
-        StartCoroutine("ChangeBowlerTexture", new object[]{ .1f, pullShot });
+        StartCoroutine("ChangeBowlerTexture", new object[]{ .1f, bowlerTexture });
     }
 
     IEnumerator ChangeBowlerTexture(object[] obj)

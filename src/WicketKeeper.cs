@@ -114,9 +114,9 @@ public class WicketKeeper : Photon.MonoBehaviour
     {
         if (target != null)
         {
-            Vector3 _target = target.position;
-            _target.y = transform.position.y;
-            transform.LookAt(_target);
+            Vector3 lookTarget = target.position;
+            lookTarget.y = transform.position.y;
+            transform.LookAt(lookTarget);
         }
 
         if (IsInHand)
