@@ -46,9 +46,9 @@ public class BowlerDirectionPower : MonoBehaviour
         }
     }
 
-    public void ChangeDirections(int index)
+    public void ChangeDirections(DirectionIndex index)
     {
-        directionIndex = (DirectionIndex)index;
-        DirectionSlider.value = index / 4f;
+        directionIndex = index;
+        DirectionSlider.value = (int)index / 4f;
     }
 }

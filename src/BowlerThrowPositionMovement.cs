@@ -296,29 +296,29 @@ public class BowlerThrowPositionMovement : MonoBehaviour
         if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.FullLeft) {
             //change the direction index to full right
 			Debug.Log("Full Left -> Full right");
-            BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.FullRight);
+            BowlerDirectionPower.instance.ChangeDirections(DirectionIndex.FullRight);
         }
 		else if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.FullRight) {
 			//else change the direction index to full left
 			Debug.Log("Full Right -> Full Left");
-			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.FullLeft);
+			BowlerDirectionPower.instance.ChangeDirections(DirectionIndex.FullLeft);
 
 		}
 		else if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.Right) {
 			//else change the direction index to left
 			Debug.Log("Right -> Left");
-			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.Left);
+			BowlerDirectionPower.instance.ChangeDirections(DirectionIndex.Left);
 		}
 
 		else if (BowlerDirectionPower.instance.directionIndex == DirectionIndex.Left) {
 			//else change the direction index to Right
 			Debug.Log("Left -> Right");
-			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.Right);
+			BowlerDirectionPower.instance.ChangeDirections(DirectionIndex.Right);
 		}
 		else {
 			//else change the direction index to Right
 			Debug.Log("Full Left -> Full Right");
-			BowlerDirectionPower.instance.ChangeDirections((int)DirectionIndex.Right);
+			BowlerDirectionPower.instance.ChangeDirections(DirectionIndex.Right);
 		}
     }
 }

@@ -109,7 +109,7 @@ public class FieldTests
 
         // the spinner's googly: set to swerve right, it turns left at the bounce
         s.bowler.currentBowler = BowlerType.SpinBowler;
-        s.direction.ChangeDirections((int)DirectionIndex.FullRight);
+        s.direction.ChangeDirections(DirectionIndex.FullRight);
         Marker.YorkerBall();
         Assert.True(Host.RunUntil(() => s.direction.directionIndex == DirectionIndex.FullLeft, 3f));
         Host.Run(0.1f);
@@ -442,7 +442,7 @@ public class FieldTests
         foreach (var t in table)
         {
             Marker.slicePosition = t.slice;
-            s.direction.ChangeDirections((int)t.direction);
+            s.direction.ChangeDirections(t.direction);
             s.keeperTrigger.IsColliderActive = true;
             Host.Trigger(s.keeperTrigger, s.ball);
             Assert.Equal(t.anim, Anim(s.keeper).lastTrigger);
